@@ -1,0 +1,10 @@
+namespace easyar
+{
+    /// <summary>MotionTrackingStatus.</summary>
+    public enum MotionTrackingStatus
+    {
+        NotTracking = 0,
+        BadTracking = 1,
+        GoodTracking = 2
+    }
+}

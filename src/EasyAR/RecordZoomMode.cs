@@ -1,0 +1,9 @@
+namespace easyar
+{
+    /// <summary>RecordZoomMode.</summary>
+    public enum RecordZoomMode
+    {
+        NoZoomAndClip = 0,
+        ZoomInWithAllContent = 1
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class GL08_Man : MT_Base
+{
+	private Collider2D otherCollider2D;
+	protected override void Awake()
+	{
+		base.Awake();
+		EventListener.Add(202, GameInput);
+		otherCollider2D = GetComponent<Collider2D>();
+
+	}
+
+	private void GameInput(IWGameEvent T)
+	{
+		var t = T.GetParameter<Vector3>(0);
+		if(otherCollider2D.OverlapPoint(t))
+		{
+			Broadcast(214);
+		}
+	}
+}

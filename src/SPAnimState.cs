@@ -1,0 +1,147 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class SPAnimStateMgr
+{
+    Animator mAnim;
+    public SPAnimStateMgr(GameObject g): this(g.GetComponent<Animator>())
+    {
+    }
+    Dictionary<string,SPAnimState>  sequence = new Dictionary<string, SPAnimState>();
+    SPAnimStateLayerMgr LayerMgr = new SPAnimStateLayerMgr();
+    public SPAnimStateMgr(Animator A)
+    {
+        mAnim = A;
+        InitLayerMgr();
+    }
+    public Dictionary<string, SPAnimState> RunStateAnim
+    {
+        get { return sequence; }
+    }
+    public void RunStateAnimAdd(string[] more, int layer = 0)
+    {
+        foreach (string m in more)
+        {
+            RunStateAnimAdd(m, m, layer);
+        }
+    }
+    public void RunStateAnimAdd(string key, string state, int layer = 0)
+    {
+        RunStateAnim.Add(key, new SPAnimState(this, mAnim, state, layer));
+    }
+    public Animator animator
+    {
+        get { return mAnim; }
+    }
+    public SPAnimState this[string index]
+    {
+        get { return sequence[index]; }
+    }
+
+    void InitLayerMgr()
+    {
+        int mc = mAnim.layerCount;
+        while (mc-- > 0)
+        {
+            LayerMgr.LayerState.Add(mc, new SPAnimStateLayer(mAnim, mc));
+        }
+    }
+    public AnimatorStateInfo getStateInfo(int m = 0)
+    {
+        return LayerMgr.LayerState[m].getStateInfo();
+    }
+    public AnimatorStateInfo getNextStateInfo(int m = 0)
+    {
+        return LayerMgr.LayerState[m].getNextStateInfo();
+    }
+    public bool IsInTransition(int m = 0)
+    {
+        return LayerMgr.LayerState[m].IsInTransition();
+    }
+    public bool IsInsideTime(int id, float t, int m = 0)
+    {
+        return LayerMgr.LayerState[m].IsInsideTime(id, t);
+    }
+}
+
+
+
+
+
+public class SPAnimStateLayerMgr
+{
+    public Dictionary<int, SPAnimStateLayer> LayerState = new Dictionary<int, SPAnimStateLayer>();
+}
+public class SPAnimStateLayer
+{
+    Animator m_Animator;
+    int Layer;
+    AnimatorStateInfo currentStateInfo = new AnimatorStateInfo();
+    protected AnimatorStateInfo previousStateInfo;
+    protected float currentTime = -1;
+    protected float previousTime = -1;
+    AnimatorStateInfo currentNextInfo = new AnimatorStateInfo();
+    protected AnimatorStateInfo previousNextInfo;
+    bool isinTransition;
+    public SPAnimStateLayer(Animator Anim, int layer)
+    {
+        m_Animator = Anim;
+        Layer = layer;
+    }
+    void CheckStateInfo()
+    {
+        if (Time.time != currentTime)
+        {
+            previousTime = currentTime;
+            currentTime = Time.time;
+            previousStateInfo = currentStateInfo;
+            currentStateInfo = m_Animator.GetCurrentAnimatorStateInfo(Layer);
+            if (m_Animator.IsInTransition(Layer))
+            {
+                isinTransition = true;
+                previousNextInfo = currentNextInfo;
+                currentNextInfo = m_Animator.GetNextAnimatorStateInfo(Layer);
+            }
+            else
+            {
+                isinTransition = false;
+            }
+        }
+    }
+    public AnimatorStateInfo getStateInfo()
+    {
+        CheckStateInfo();
+        return currentStateInfo;
+    }
+    public AnimatorStateInfo getNextStateInfo()
+    {
+        CheckStateInfo();
+        return currentNextInfo;
+    }
+    public bool IsInTransition()
+    {
+        CheckStateInfo();
+        return isinTransition;
+    }
+    public bool IsInsideTime(int id , float t)
+    {
+        CheckStateInfo();
+        if (previousStateInfo.nameHash != currentStateInfo.nameHash && previousStateInfo.nameHash == id)
+        { 
+            float preLength = previousStateInfo.length;
+            float oneStepValue = preLength == 0 ? 0 : (Time.deltaTime / preLength + currentStateInfo.normalizedTime * currentStateInfo.length / preLength);
+            float presentValue = previousStateInfo.normalizedTime;
+            if (presentValue < t && t <= presentValue + oneStepValue)
+            {
+                return true;
+            }
+            return false;
+        }
+        if (currentStateInfo.nameHash == id &&
+             previousStateInfo.normalizedTime < t && t <= currentStateInfo.normalizedTime
+           )
+        {
+            return true;
+        }
+        return false;
+    }
+}
