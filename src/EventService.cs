@@ -44,7 +44,7 @@ public abstract class EventBase
             _actions.Remove(action);
         }
     }
-    public void Clear()
+    public virtual void Clear()
     {
         if (_actions == null)
             return;
@@ -90,11 +90,10 @@ public abstract class EventBase<T> : EventBase
             _actions.Remove(action);
         }
     }
-    public void Clear()
+    public override void Clear()
     {
-        if (_actions == null)
-            return;
-        _actions.Clear();
+        if (_actions != null)
+            _actions.Clear();
         base.Clear();
     }
 }
