@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using SCUtil;
+using static SCUtil;
 using System.Collections.Generic;
 using LitJson;
 

@@ -108,6 +108,26 @@ namespace UnityEngine
             return state != null && state.enabled;
         }
 
+        internal override string Describe()
+        {
+            foreach (KeyValuePair<string, AnimationState> s in m_states)
+            {
+                if (s.Value.enabled)
+                {
+                    return "playing " + s.Key + " at " + s.Value.normalizedTime.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
+            return "stopped";
+        }
+
+        internal override void CopyTo(Component copy)
+        {
+            foreach (KeyValuePair<string, AnimationState> s in m_states)
+            {
+                ((Animation)copy).AddClip(s.Value.clip, s.Key);
+            }
+        }
+
         internal override void Tick()
         {
             foreach (AnimationState s in m_states.Values)

@@ -44,6 +44,9 @@ namespace UnityEngine
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+        public static Vector3 right { get { return new Vector3(1, 0, 0); } }
+        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
@@ -57,9 +60,11 @@ namespace UnityEngine
         }
 
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
@@ -93,6 +98,37 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            Vector3 n = axis.normalized;
+            double half = angle * Math.PI / 360;
+            float sin = (float)Math.Sin(half);
+            return new Quaternion(n.x * sin, n.y * sin, n.z * sin, (float)Math.Cos(half));
+        }
+
+        /// <summary>Turns z degrees about z, then x about x, then y about y, as Unity does.</summary>
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+        }
+
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double ex = Math.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1));
+                double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
+                double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+            }
+        }
+
+        static float Degrees(double radians)
+        {
+            double d = Math.Round(radians * 180 / Math.PI, 3) % 360;
+            return (float)(d < 0 ? d + 360 : d);
+        }
+
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(
@@ -112,7 +148,40 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Max(int a, int b) { return Math.Max(a, b); }
+        public static int Abs(int value) { return Math.Abs(value); }
+        public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
+        public static int Clamp(int value, int min, int max) { return Math.Clamp(value, min, max); }
+        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
         public static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
+    }
+}
+
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
+        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
+        public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
+        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ width.GetHashCode() >> 2 ^ height.GetHashCode(); }
+
+        public override string ToString()
+        {
+            return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
+        }
     }
 }

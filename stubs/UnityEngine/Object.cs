@@ -67,12 +67,39 @@ namespace UnityEngine
         {
             Engine.Destroy(obj, t);
         }
+
+        /// <summary>Keeps the object's root, with its children, when another scene loads.</summary>
+        public static void DontDestroyOnLoad(Object target)
+        {
+            Component c = target as Component;
+            GameObject go = c != null ? c.gameObject : (GameObject)target;
+            go.transform.root.gameObject.m_keep = true;
+        }
+
+        /// <summary>
+        /// A copy of the object with its children and their components; the copied fields that
+        /// point inside the copied hierarchy point at the copies.
+        /// </summary>
+        public static Object Instantiate(Object original)
+        {
+            return Engine.Clone(original);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Engine.Clone(original);
+        }
     }
 
     public sealed class GameObject : Object
     {
         internal readonly List<Component> m_components = new List<Component>();
         internal bool m_activeSelf = true;
+        internal bool m_keep;
+        internal bool m_asset;
+
+        public int layer;
+        public string tag = "Untagged";
 
         public GameObject(string name, params Type[] components)
         {
@@ -122,7 +149,25 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The active object of that name, or at that path when the name holds a '/'.</summary>
+        public static GameObject Find(string name)
+        {
+            return Engine.Find(name, true);
+        }
+
         public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (GetComponent(r.m_Type0) == null)
+                {
+                    AddComponent(r.m_Type0);
+                }
+            }
+            return Attach(type);
+        }
+
+        internal Component Attach(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
             c.m_gameObject = this;
@@ -152,6 +197,29 @@ namespace UnityEngine
         {
             return (T)(object)GetComponent(typeof(T));
         }
+
+        /// <summary>Calls the method of that name on every script of the object.</summary>
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool received = false;
+            foreach (Component c in m_components.ToArray())
+            {
+                if (c is MonoBehaviour && !c.m_destroyed)
+                {
+                    received |= Engine.Send(c, methodName, value == null ? new object[0] : new[] { value });
+                }
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            }
+        }
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
     }
 
     public class Component : Object
@@ -177,6 +245,22 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return m_gameObject.GetComponent<T>();
+        }
+
+        public Camera camera
+        {
+            get { return GetComponent<Camera>(); }
+        }
+
+        /// <summary>What the host's dump shows of this component; null shows nothing.</summary>
+        internal virtual string Describe()
+        {
+            return null;
+        }
+
+        /// <summary>Copies the engine component's own state into its copy made by Instantiate.</summary>
+        internal virtual void CopyTo(Component copy)
+        {
         }
 
         /// <summary>Engine components advance here once a frame, after the scripts' Update.</summary>
@@ -208,5 +292,11 @@ namespace UnityEngine
         internal bool m_awake;
         internal bool m_on;
         internal bool m_started;
+
+        /// <summary>Runs the routine up to its first yield now, and on from there as it asks.</summary>
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return Engine.StartCoroutine(this, routine);
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's 2D physics: a Rigidbody2D is pushed by forces and moves by its
-// velocity each frame; there is no gravity, drag or contact.
+// velocity each frame (there is no gravity, drag or contact); 2D colliders answer whether a point
+// is inside them.
 namespace UnityEngine
 {
     public class Rigidbody2D : Component
@@ -20,6 +21,29 @@ namespace UnityEngine
             velocity = velocity + m_force * (Time.deltaTime / mass);
             m_force = new Vector2(0, 0);
             transform.position = transform.position + (Vector3)(velocity * Time.deltaTime);
+        }
+    }
+
+    public class Collider2D : Behaviour
+    {
+        /// <summary>Whether the world point, z aside, is inside the collider.</summary>
+        public virtual bool OverlapPoint(Vector2 point)
+        {
+            return false;
+        }
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = new Vector2(1, 1);
+        public Vector2 offset;
+
+        public override bool OverlapPoint(Vector2 point)
+        {
+            Vector3 local = transform.InverseTransformPoint(point);
+            local.z = 0;
+            Vector3 c = local - (Vector3)offset;
+            return System.Math.Abs(c.x) <= size.x / 2 && System.Math.Abs(c.y) <= size.y / 2;
         }
     }
 }
