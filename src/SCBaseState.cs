@@ -16,3 +16,14 @@ public class SCBaseState : SCState<SCTouchObject>
 	{
 	} 
 }
+
+/// <summary>
+/// A state of a script of type T: Target is that script.
+/// </summary>
+public class SCBaseState<T> : SCBaseState where T : SCTouchObject
+{
+    public new T Target
+    {
+        get { return (T)base.Target; }
+    }
+}

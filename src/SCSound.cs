@@ -44,6 +44,17 @@ public class SCSound : MonoBehaviour
         return Resources.Load<AudioClip>(defaultPath + name);
     }
 
+    /// <summary>
+    /// Plays the clip of its own AudioSource.
+    /// </summary>
+    public void Play()
+    {
+        if (!pause)
+        {
+            m_AudioSource.Play();
+        }
+    }
+
     public void Play(string name)
     {
         if (pause)

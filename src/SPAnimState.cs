@@ -145,3 +145,54 @@ public class SPAnimStateLayer
         return false;
     }
 }
+
+/// <summary>
+/// A state of the Animator, on its layer, as SPAnimStateMgr keeps it: plays it, tells whether it
+/// runs, and calls actions at its normalized times through the animator's StateMachineBehaviour.
+/// </summary>
+public class SPAnimState
+{
+    SPAnimStateMgr mMgr;
+    Animator mAnim;
+    string mState;
+    int mLayer;
+    int mHash;
+
+    public SPAnimState(SPAnimStateMgr mgr, Animator anim, string state, int layer)
+    {
+        mMgr = mgr;
+        mAnim = anim;
+        mState = state;
+        mLayer = layer;
+        mHash = Animator.StringToHash(state);
+    }
+
+    public void Play()
+    {
+        mAnim.Play(mState, mLayer, 0);
+    }
+
+    public void Play(float normalizedTime)
+    {
+        mAnim.Play(mState, mLayer, normalizedTime);
+    }
+
+    public void CrossFade(float duration)
+    {
+        mAnim.CrossFade(mState, duration, mLayer);
+    }
+
+    /// <summary>
+    /// True while the layer plays this state or goes over to it.
+    /// </summary>
+    public bool IsRunning()
+    {
+        return mMgr.getStateInfo(mLayer).nameHash == mHash
+            || (mMgr.IsInTransition(mLayer) && mMgr.getNextStateInfo(mLayer).nameHash == mHash);
+    }
+
+    public void addStateEvent(float t, System.Action doing, bool mLoop = true)
+    {
+        StateMachineBehaviour.Get(mAnim).addStateEvent(mHash, t, doing, mLoop, mLayer);
+    }
+}

@@ -1,7 +1,7 @@
 // Stand-in for the host program (the Unity player) that starts both apps: it registers the
 // placeholder scenes, loads the scene named on the command line and runs the commands read from
 // standard input, one a line, until "quit", the end of the input or the app's own quit.
-//   dotnet run --project stubs/Player -- SCENE [--platform NAME]
+//   dotnet run --project stubs/Player -- SCENE [--platform NAME] [--seed N]
 using System;
 using System.Globalization;
 using System.Linq;
@@ -14,7 +14,7 @@ public class Player
     {
         if (args.Length == 0)
         {
-            Console.WriteLine("usage: Player SCENE [--platform NAME]");
+            Console.WriteLine("usage: Player SCENE [--platform NAME] [--seed N]");
             return 2;
         }
         Player player = new Player(args);
@@ -29,6 +29,8 @@ public class Player
     {
         int i = Array.IndexOf(args, "--platform");
         Application.platform = i >= 0 ? (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]) : RuntimePlatform.LinuxPlayer;
+        i = Array.IndexOf(args, "--seed");
+        UnityEngine.Random.InitState(i >= 0 ? int.Parse(args[i + 1]) : 0);
         Engine.Reset();
         Scenes.Register();
         SceneManager.LoadScene(args[0]);

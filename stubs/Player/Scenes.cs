@@ -18,6 +18,8 @@ public static partial class Scenes
         s_registered = true;
         SceneManager.Register("Loading", Loading);
         SceneManager.Register("AR", AR);
+        SceneManager.Register("GL02", GL02);
+        SceneManager.Register("GL07", GL07);
     }
 
     /// <summary>A new object under the parent (none: a root), at its local position.</summary>
@@ -32,5 +34,30 @@ public static partial class Scenes
     static GameObject Node(string name, Transform parent, params Type[] components)
     {
         return Node(name, parent, Vector3.zero, components);
+    }
+
+    /// <summary>A blank sprite of that name.</summary>
+    static Sprite Art(string name)
+    {
+        return Engine.Asset(new Sprite { name = name });
+    }
+
+    /// <summary>An object showing a blank sprite of its name.</summary>
+    static GameObject SpriteNode(string name, Transform parent, Vector3 position, params Type[] components)
+    {
+        GameObject go = Node(name, parent, position, components);
+        go.AddComponent<SpriteRenderer>().sprite = Art(name);
+        return go;
+    }
+
+    /// <summary>The main camera of a 2D game: orthographic, half as high as the size given.</summary>
+    static Camera Camera2D(float size)
+    {
+        GameObject go = Node("Main Camera", null, new Vector3(0, 0, -10), typeof(Camera));
+        go.tag = "MainCamera";
+        Camera camera = go.GetComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = size;
+        return camera;
     }
 }

@@ -147,17 +147,25 @@ namespace UnityEngine
         public float length;
     }
 
+    /// <summary>The Animator's states, by layer; each layer plays one state at a time.</summary>
     public class Animator : Behaviour
     {
+        class Layer
+        {
+            public AnimatorStateInfo current;
+            public int next;
+            public float nextTime;
+        }
+
         readonly Dictionary<int, float> m_lengths = new Dictionary<int, float>();
-        AnimatorStateInfo m_current;
-        int m_next;
+        readonly Dictionary<int, string> m_names = new Dictionary<int, string>();
+        readonly List<Layer> m_layers = new List<Layer> { new Layer() };
 
         public float speed = 1;
 
         public int layerCount
         {
-            get { return 1; }
+            get { return m_layers.Count; }
         }
 
         public static int StringToHash(string name)
@@ -173,42 +181,89 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The scene's part: a state of the controller and its length; the first is the default.</summary>
-        public void AddState(string name, float length)
+        /// <summary>The scene's part: a state of the controller on its layer and its length; the first of a layer is its default.</summary>
+        public void AddState(string name, float length, int layer = 0)
         {
             int hash = StringToHash(name);
             m_lengths[hash] = length;
-            if (m_lengths.Count == 1)
+            m_names[hash] = name;
+            while (m_layers.Count <= layer)
             {
-                m_next = hash;
+                m_layers.Add(new Layer());
+            }
+            if (m_layers[layer].current.nameHash == 0 && m_layers[layer].next == 0)
+            {
+                m_layers[layer].next = hash;
             }
         }
 
         /// <summary>Goes to the state at the next animator step, from its start unless it is the current one.</summary>
         public void Play(string stateName)
         {
-            m_next = StringToHash(stateName);
+            Play(stateName, -1, float.NegativeInfinity);
+        }
+
+        /// <summary>Goes to the state at the next animator step, at the normalized time given (from the start if none).</summary>
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            Layer l = m_layers[System.Math.Max(layer, 0)];
+            l.next = StringToHash(stateName);
+            m_names[l.next] = stateName;
+            l.nextTime = normalizedTime;
+        }
+
+        /// <summary>No blending here: the same as Play from the start.</summary>
+        public void CrossFade(string stateName, float transitionDuration, int layer)
+        {
+            Play(stateName, layer, 0);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return m_current;
+            return m_layers[layerIndex].current;
+        }
+
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo();
+        }
+
+        public bool IsInTransition(int layerIndex)
+        {
+            return false;
         }
 
         internal override void Tick()
         {
-            if (m_next != 0 && m_next != m_current.nameHash)
+            foreach (Layer l in m_layers)
             {
-                float length;
-                m_current.nameHash = m_next;
-                m_current.normalizedTime = 0;
-                m_current.length = m_lengths.TryGetValue(m_next, out length) ? length : 1;
+                AnimatorStateInfo info = l.current;
+                if (l.next != 0 && (l.next != info.nameHash || !float.IsNegativeInfinity(l.nextTime)))
+                {
+                    float length;
+                    info.nameHash = l.next;
+                    info.normalizedTime = float.IsNegativeInfinity(l.nextTime) ? 0 : l.nextTime;
+                    info.length = m_lengths.TryGetValue(l.next, out length) ? length : 1;
+                }
+                l.next = 0;
+                if (info.nameHash != 0 && info.length > 0)
+                {
+                    info.normalizedTime += Time.deltaTime * speed / info.length;
+                }
+                l.current = info;
             }
-            m_next = 0;
-            if (m_current.nameHash != 0 && m_current.length > 0)
+        }
+
+        internal override string Describe()
+        {
+            List<string> parts = new List<string>();
+            foreach (Layer l in m_layers)
             {
-                m_current.normalizedTime += Time.deltaTime * speed / m_current.length;
+                string name;
+                m_names.TryGetValue(l.current.nameHash, out name);
+                parts.Add((name ?? "none") + " at " + l.current.normalizedTime.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             }
+            return string.Join(", ", parts);
         }
     }
 }

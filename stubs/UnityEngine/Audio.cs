@@ -64,6 +64,14 @@ namespace UnityEngine
     {
         bool m_playing;
 
+        /// <summary>Whether it gives out new particles while it plays.</summary>
+        public bool enableEmission = true;
+
+        public bool isPlaying
+        {
+            get { return m_playing; }
+        }
+
         public void Play()
         {
             m_playing = true;
@@ -71,7 +79,7 @@ namespace UnityEngine
 
         internal override string Describe()
         {
-            return m_playing ? "playing" : "stopped";
+            return (m_playing ? "playing" : "stopped") + (enableEmission ? "" : ", emission off");
         }
     }
 }

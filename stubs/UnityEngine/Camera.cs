@@ -95,7 +95,8 @@ namespace UnityEngine
             }
         }
 
-        float Aspect
+        /// <summary>Width over height of the camera's part of the screen.</summary>
+        public float aspect
         {
             get { return rect.width * Screen.width / (rect.height * Screen.height); }
         }
@@ -116,7 +117,7 @@ namespace UnityEngine
         {
             Vector2 v = Viewport(position);
             float h = HalfHeight(position.z);
-            Vector3 local = new Vector3(v.x * h * Aspect, v.y * h, position.z);
+            Vector3 local = new Vector3(v.x * h * aspect, v.y * h, position.z);
             return transform.position + transform.rotation * local;
         }
 
@@ -124,7 +125,7 @@ namespace UnityEngine
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
             float h = HalfHeight(local.z);
-            float vx = local.x / (h * Aspect);
+            float vx = local.x / (h * aspect);
             float vy = local.y / h;
             return new Vector3(((vx + 1) / 2 * rect.width + rect.x) * Screen.width, ((vy + 1) / 2 * rect.height + rect.y) * Screen.height, local.z);
         }

@@ -23,6 +23,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> s_destroy = new List<KeyValuePair<Object, float>>();
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly Dictionary<string, Object> s_assets = new Dictionary<string, Object>();
+        static readonly HashSet<long> s_touching = new HashSet<long>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> s_methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         static int s_defer;
         static int s_frame;
@@ -62,6 +63,7 @@ namespace UnityEngine
                     c.Tick();
                 }
             }
+            Physics2D.Triggers(s_touching);
             Message("LateUpdate");
             foreach (Component c in s_components.ToArray())
             {
@@ -103,6 +105,7 @@ namespace UnityEngine
             s_destroy.Clear();
             s_coroutines.Clear();
             s_assets.Clear();
+            s_touching.Clear();
             Input.Clear();
             PlayerPrefs.Clear();
             Time.time = 0;
@@ -487,7 +490,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name);
+            GameObject copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name);
             map[source] = copy;
             copy.m_activeSelf = source.m_activeSelf;
             copy.layer = source.layer;

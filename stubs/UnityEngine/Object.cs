@@ -252,6 +252,11 @@ namespace UnityEngine
             get { return GetComponent<Camera>(); }
         }
 
+        public ParticleSystem particleSystem
+        {
+            get { return GetComponent<ParticleSystem>(); }
+        }
+
         /// <summary>What the host's dump shows of this component; null shows nothing.</summary>
         internal virtual string Describe()
         {

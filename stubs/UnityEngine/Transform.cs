@@ -124,6 +124,11 @@ namespace UnityEngine
             return t;
         }
 
+        public Transform FindChild(string name)
+        {
+            return Find(name);
+        }
+
         public IEnumerator GetEnumerator()
         {
             return m_children.ToArray().GetEnumerator();
