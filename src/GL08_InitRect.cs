@@ -35,7 +35,7 @@ public class GL08_InitRect : MT_Base<GL08_InitRect>
 		}
 	}
 
-	public Vector3	getPositionForRandomPaopao(float z)
+	public Vector3	getPositionForRandomPaopao(float z = 0)
 	{
 		var idx = Random.Range(0, transform.childCount-1);
 		var result = transform.GetChild(idx).position

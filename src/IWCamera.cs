@@ -4,7 +4,7 @@ using UnityEngine;
 /// The size of the game's view: half the width and half the height that the main camera shows,
 /// in world units.
 /// </summary>
-public class IWCamera
+public class IWCamera : MonoBehaviour
 {
     private static IWCamera m_Instance = new IWCamera();
     public static IWCamera Instance

@@ -133,4 +133,106 @@ public class MiniGameTests : IDisposable
         Assert.Equal(0, GL07_mgr.Single.GameData.getProcess());
         Assert.DoesNotContain("Ma_62", m_run.Do("click 100 100"));
     }
+
+    static string Screen(Vector3 world)
+    {
+        Vector3 s = Camera.main.WorldToScreenPoint(world);
+        return Mathf.Clamp(s.x, 0, 1024) + " " + Mathf.Clamp(s.y, 0, 768);
+    }
+
+    [Fact]
+    public void G2_GL05_TheMantisCatchesEveryInsectThenGrowsOnTheBlackScreen()
+    {
+        m_run = new PlayerRun("GL05");
+        StringBuilder output = new StringBuilder(m_run.Do("wait 1"));
+        Assert.Contains("Ma_45", output.ToString());
+        Assert.Contains("loop", m_run.Dump("res/GL07_Bee"));
+        Transform res = m_run.Find("res").transform;
+        GameObject red = m_run.Find("Main Camera/Sight/red");
+
+        string missed = m_run.Do("down 512 384");
+        Assert.True(m_run.Find("Main Camera/Sight/blue").activeSelf);
+        missed += m_run.Do("up 512 384", "wait 1.5");
+        Assert.Contains("Ma_46", missed);
+        Assert.Contains("Ma_47", missed);
+        Assert.Equal(3, res.childCount);
+
+        for (int tries = 0; res.childCount > 0 && tries < 10; tries++)
+        {
+            Transform insect = res.GetChild(0);
+            string point = "512 384";
+            output.Append(m_run.Do("down " + point));
+            for (int frame = 0; frame < 300 && !red.activeSelf; frame++)
+            {
+                point = Screen(insect.position);
+                m_run.Do("move " + point);
+                Rect view = new Rect(-9.6f + 4.8f, -4.8f + 3.6f, 9.6f, 2.4f);
+                Vector3 camera = Camera.main.transform.position;
+                Assert.InRange(camera.x, view.xMin - 0.001f, view.xMax + 0.001f);
+                Assert.InRange(camera.y, view.yMin - 0.001f, view.yMax + 0.001f);
+            }
+            output.Append(m_run.Do("up " + point, "wait 2.5"));
+        }
+        string all = output.Append(m_run.Do("wait 2")).ToString();
+        Assert.Equal(0, res.childCount);
+        Assert.Equal(3, Count(all, "Ma_48"));
+        Assert.Equal(3, Count(all, "Ma_49") + Count(all, "Ma_50") + Count(all, "Ma_51"));
+        Assert.Contains("IWGameFullScreenEffect: celebration", all);
+        Assert.False(m_run.Find("GL05_Mantis").activeSelf);
+        Assert.Equal(Vector3.one, m_run.Find("GL07_Mantis").transform.localScale);
+        Assert.Equal(Vector3.one, m_run.Find("GL05_Black").transform.localScale);
+    }
+
+    [Fact]
+    public void G4_GL08_TheBubblesPopInOrderThenFireworksThePhotoAndTheCelebration()
+    {
+        m_run = new PlayerRun("GL08");
+        m_run.Do("wait 6");
+        Transform bubbles = m_run.Find("GL08_Paopao").transform;
+        Assert.Equal(50, bubbles.childCount);
+        Assert.Contains("GL08_Moon: GL08_Moon_RunState", m_run.Do("click @GL08_Moon"));
+        Assert.Contains("Ma_65", m_run.Do("click @GL08_Man", "wait 0.2"));
+
+        Transform top = bubbles.GetChild(49);
+        Assert.True(top.Find("P2").gameObject.activeSelf);
+        Assert.False(bubbles.GetChild(43).Find("P2").gameObject.activeSelf);
+        for (int i = 0; i < 49; i++)
+        {
+            Vector3 center = bubbles.GetChild(i).position;
+            bool covered = false;
+            for (int j = i + 1; j < 50; j++)
+            {
+                covered |= bubbles.GetChild(j).GetComponent<CircleCollider2D>().OverlapPoint(center);
+            }
+            if (!covered)
+            {
+                string shaken = m_run.Do("click " + Screen(center), "wait 0.1");
+                Assert.Contains("Ma_93", shaken);
+                Assert.Contains("GL08Pao_ClickError", shaken);
+                Assert.Equal(50, bubbles.childCount);
+                break;
+            }
+        }
+
+        string popped = m_run.Do("click " + Screen(top.position), "wait 0.4");
+        Assert.Equal(49, bubbles.childCount);
+        Assert.Contains("Ma_88", popped);
+        Assert.False(bubbles.GetChild(43).Find("P2").gameObject.activeSelf);
+        popped += m_run.Do("click " + Screen(bubbles.GetChild(48).position), "wait 0.4");
+        Assert.True(bubbles.GetChild(43).Find("P2").gameObject.activeSelf);
+        Assert.Equal(1, bubbles.GetChild(43).Find("P2").GetComponent<SpriteRenderer>().color.a);
+        Assert.Contains("emitted 2", m_run.Dump("GL08_SoundNote"));
+        while (bubbles.childCount > 0)
+        {
+            popped += m_run.Do("click " + Screen(bubbles.GetChild(bubbles.childCount - 1).position), "wait 0.1");
+        }
+        Assert.Equal(50, System.Text.RegularExpressions.Regex.Matches(popped, @"\[sound\] Ma_(7[2-9]|8[0-9]|9[0-2])\b").Count);
+        string end = m_run.Do("wait 6.5");
+        Assert.Equal(5, Count(end, "Fireworks - Swoosh001"));
+        Assert.Equal(5, Count(end, "Fireworks - Pow007"));
+        Assert.Contains("Ma_52", end);
+        Assert.Contains("IWGameFullScreenEffect: celebration", end);
+        Assert.Equal(Vector3.zero, m_run.Find("GL08_Photo/Photo").transform.localPosition);
+        Assert.Contains("blurRadius=20", m_run.Dump("GL08_Photo/Quad"));
+    }
 }

@@ -92,3 +92,93 @@ public static partial class Scenes
         lose.views[0].SetActive(false);
     }
 }
+
+public static partial class Scenes
+{
+    /// <summary>The insects of GL05, under res, and where they start.</summary>
+    public static readonly string[] GL05Insects = { "GL07_Bee", "GL05_Butterfly", "GL05_Dragonfly" };
+
+    static void GL05()
+    {
+        Camera camera = Camera2D(3.6f);
+        Node("SCTouchManager", null, typeof(SCTouchManager));
+        Transform sight = Node("Sight", camera.transform, new Vector3(0, 0, 5)).transform;
+        GameObject blue = SpriteNode("blue", sight, Vector3.zero, typeof(CircleCollider2D));
+        GameObject red = SpriteNode("red", sight, Vector3.zero, typeof(CircleCollider2D));
+        blue.GetComponent<CircleCollider2D>().radius = red.GetComponent<CircleCollider2D>().radius = 0.8f;
+        blue.SetActive(false);
+        red.SetActive(false);
+
+        GameObject mantisNode = SpriteNode("GL05_Mantis", null, new Vector3(0, -2.8f, 0), typeof(GL05_Mantis));
+        GL05_Mantis mantis = mantisNode.GetComponent<GL05_Mantis>();
+        mantis.m_selfAnim = States(mantisNode, MT_Base.A_IDLE, MT_Base.A_RUN + ":0.5", MT_Base.A_EAT, "left", "right", "left_eat:0.5", "right_eat:0.5");
+        mantis.m_eatObject = Node("eat", mantisNode.transform, new Vector3(0, 0.5f, -0.1f));
+        mantis.m_eatEffect = Engine.Asset(SpriteNode("EatEffect", null, Vector3.zero, typeof(ParticleSystem)));
+        mantis.m_eatSprites = new GL05_Mantis.MapOfSprite[GL05Insects.Length];
+
+        Transform res = Node("res", null).transform;
+        Vector3[] starts = { new Vector3(-6, 2, 0), new Vector3(5, -1, 0), new Vector3(1, 3, 0) };
+        for (int i = 0; i < GL05Insects.Length; i++)
+        {
+            GameObject insect = SpriteNode(GL05Insects[i], res, starts[i], typeof(GL05_Enemy));
+            States(Node("anim", insect.transform), MT_Base.A_RUN);
+            mantis.m_eatSprites[i] = new GL05_Mantis.MapOfSprite { name = GL05Insects[i], sprite = Art(GL05Insects[i] + "_eaten") };
+        }
+
+        GL05_input input = Node("GL05_input", null, typeof(GL05_input)).GetComponent<GL05_input>();
+        input.m_fllowSpeed = 8;
+        input.mSight = new GL05_input.Sight { m_blueSight = blue, m_redSight = red };
+        input.m_MantisPlayer = mantis;
+        Node("GL05_mgr", null, typeof(GL05_mgr));
+        SpriteNode("GL07_Mantis", null, new Vector3(0, -20, -3)).transform.localScale = new Vector3(0, 0, 1);
+        SpriteNode("GL05_Black", null, new Vector3(0, 0, -2.5f)).transform.localScale = Vector3.zero;
+    }
+
+    static void GL08()
+    {
+        Camera2D(3.84f);
+        Node("SCTouchManager", null, typeof(SCTouchManager));
+        Node("GL08_mgr", null, typeof(GL08_mgr));
+        Node("GL08_Music", null, typeof(GL08_Music));
+
+        GL08_res res = Node("GL08_res", null, typeof(GL08_res)).GetComponent<GL08_res>();
+        res.mNumberSprites = new Sprite[10];
+        for (int i = 0; i < 10; i++)
+        {
+            res.mNumberSprites[i] = Art("GL08_number_" + i);
+        }
+        res.mNumberBack = Art("GL08_bubble");
+        res.mEffectForTouchPaopao = Engine.Asset(SpriteNode("PopEffect", null, Vector3.zero, typeof(ParticleSystem)));
+
+        Transform areas = Node("GL08_InitRect", null, typeof(GL08_InitRect)).transform;
+        Node("Area1", areas, new Vector3(-2.5f, 0.5f, 0));
+        Node("Area2", areas, new Vector3(0.5f, 1, 0));
+        Node("Area3", areas, new Vector3(2.5f, 0, 0));
+
+        GL08_Paopao paopao = Node("GL08_Paopao", null, typeof(GL08_Paopao)).GetComponent<GL08_Paopao>();
+        paopao.mPaoShowCurver = Curve(0, 0, 1, 1);
+        paopao.mPaoPaoError = Curve(0, 0, 0.25f, 0.2f, 0.5f, -0.2f, 0.75f, 0.1f, 1, 0);
+        Node("GL08_Input", null, new Vector3(0, 0, -5), typeof(BoxCollider2D), typeof(GL08_Input)).GetComponent<BoxCollider2D>().size = new Vector2(11, 8);
+
+        SpriteNode("GL08_Man", null, new Vector3(-3.5f, -2.5f, 0), typeof(BoxCollider2D), typeof(GL08_Man)).GetComponent<BoxCollider2D>().size = new Vector2(1.5f, 2);
+        Transform heart = Node("GL08_heart", null, new Vector3(0, 0, -0.5f)).transform;
+        SpriteNode("heart", heart, Vector3.zero);
+        Node("target1", heart, new Vector3(0.22f, 0.5f, 0));
+        Node("target2", heart, new Vector3(0.22f, 2, 0));
+        heart.gameObject.AddComponent<GL08_heart>().mLeftRightCurver = Curve(0, 0, 0.5f, 0.2f, 1, 0, 1.5f, -0.2f, 2, 0);
+
+        States(SpriteNode("GL08_Moon", null, new Vector3(3.5f, 2.6f, -6), typeof(BoxCollider2D), typeof(GL08_Moon)), MT_Base.A_IDLE, MT_Base.A_RUN + ":1.77");
+        States(SpriteNode("GL08_tree", null, new Vector3(-4, 0, 1), typeof(GL08_tree)), "animation:4");
+        GL08_SoundNote note = Node("GL08_SoundNote", null, typeof(ParticleSystem), typeof(GL08_SoundNote)).GetComponent<GL08_SoundNote>();
+        note.m_System = note.GetComponent<ParticleSystem>();
+        GL08_Fireworks fireworks = Node("GL08_Fireworks", null, typeof(ParticleSystem), typeof(GL08_Fireworks)).GetComponent<GL08_Fireworks>();
+        fireworks.m_Fireworks = fireworks.GetComponent<ParticleSystem>();
+
+        GL08_Photo photo = Node("GL08_Photo", null, new Vector3(0, 0, -3), typeof(GL08_Photo)).GetComponent<GL08_Photo>();
+        photo.Quad = Node("Quad", photo.transform, typeof(MeshRenderer));
+        photo.Photo = SpriteNode("Photo", photo.transform, new Vector3(3, -2, -0.1f));
+        photo.Photo.transform.localEulerAngles = new Vector3(0, 0, 20);
+        photo.Quad.SetActive(false);
+        photo.Photo.SetActive(false);
+    }
+}

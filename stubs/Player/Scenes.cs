@@ -20,6 +20,8 @@ public static partial class Scenes
         SceneManager.Register("AR", AR);
         SceneManager.Register("GL02", GL02);
         SceneManager.Register("GL07", GL07);
+        SceneManager.Register("GL05", GL05);
+        SceneManager.Register("GL08", GL08);
     }
 
     /// <summary>A new object under the parent (none: a root), at its local position.</summary>
@@ -48,6 +50,28 @@ public static partial class Scenes
         GameObject go = Node(name, parent, position, components);
         go.AddComponent<SpriteRenderer>().sprite = Art(name);
         return go;
+    }
+
+    /// <summary>An Animator with these states, each a second long unless given "name:length".</summary>
+    static Animator States(GameObject go, params string[] states)
+    {
+        Animator animator = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
+        foreach (string state in states)
+        {
+            string[] parts = state.Split(':');
+            animator.AddState(parts[0], parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1);
+        }
+        return animator;
+    }
+
+    static AnimationCurve Curve(params float[] timesAndValues)
+    {
+        Keyframe[] keys = new Keyframe[timesAndValues.Length / 2];
+        for (int i = 0; i < keys.Length; i++)
+        {
+            keys[i] = new Keyframe(timesAndValues[2 * i], timesAndValues[2 * i + 1]);
+        }
+        return new AnimationCurve(keys);
     }
 
     /// <summary>The main camera of a 2D game: orthographic, half as high as the size given.</summary>

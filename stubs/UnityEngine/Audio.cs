@@ -63,6 +63,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         bool m_playing;
+        int m_emitted;
 
         /// <summary>Whether it gives out new particles while it plays.</summary>
         public bool enableEmission = true;
@@ -77,9 +78,15 @@ namespace UnityEngine
             m_playing = true;
         }
 
+        /// <summary>Gives out particles at once.</summary>
+        public void Emit(int count)
+        {
+            m_emitted += count;
+        }
+
         internal override string Describe()
         {
-            return (m_playing ? "playing" : "stopped") + (enableEmission ? "" : ", emission off");
+            return (m_playing ? "playing" : "stopped") + (enableEmission ? "" : ", emission off") + (m_emitted > 0 ? ", emitted " + m_emitted : "");
         }
     }
 }

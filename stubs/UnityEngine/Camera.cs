@@ -34,13 +34,45 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>The values a shader is given, kept by name.</summary>
+    public class Material : Object
+    {
+        internal readonly System.Collections.Generic.SortedDictionary<string, object> m_values = new System.Collections.Generic.SortedDictionary<string, object>();
+
+        public void SetFloat(string name, float value)
+        {
+            m_values[name] = value;
+        }
+
+        public void SetVector(string name, Vector4 value)
+        {
+            m_values[name] = value;
+        }
+    }
+
     public class Renderer : Component
     {
+        Material m_material;
+
         public bool enabled = true;
+
+        /// <summary>The renderer's own material.</summary>
+        public Material material
+        {
+            get { return m_material ?? (m_material = new Material()); }
+        }
 
         internal override string Describe()
         {
-            return enabled ? "shown" : "hidden";
+            string text = enabled ? "shown" : "hidden";
+            if (m_material != null)
+            {
+                foreach (System.Collections.Generic.KeyValuePair<string, object> v in m_material.m_values)
+                {
+                    text += " " + v.Key + "=" + (v.Value is float ? ((float)v.Value).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : v.Value);
+                }
+            }
+            return text;
         }
     }
 

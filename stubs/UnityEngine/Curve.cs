@@ -57,6 +57,17 @@ namespace UnityEngine
             s_random = new System.Random(seed);
         }
 
+        /// <summary>A point inside the circle of radius 1.</summary>
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                double angle = s_random.NextDouble() * 2 * System.Math.PI;
+                float r = (float)System.Math.Sqrt(s_random.NextDouble());
+                return new Vector2(r * (float)System.Math.Cos(angle), r * (float)System.Math.Sin(angle));
+            }
+        }
+
         /// <summary>From min to max, both included.</summary>
         public static float Range(float min, float max)
         {

@@ -653,6 +653,12 @@ namespace UnityEngine
 
         // ---- The host's input ----
 
+        /// <summary>True while the host presses a UI object.</summary>
+        public static bool PressingUI
+        {
+            get { return EventSystems.EventSystem.s_pointerOverUI; }
+        }
+
         /// <summary>A UI click on the object: a UGUI Button's onClick, else its OnClick message; one frame runs.</summary>
         public static void Press(GameObject go)
         {
@@ -704,7 +710,7 @@ namespace UnityEngine
                 sb.Append("\n  children:");
                 foreach (Transform child in t.m_children)
                 {
-                    sb.Append(' ').Append(child.name).Append(child.gameObject.activeSelf ? "" : " (inactive)");
+                    sb.Append(' ').Append(child.name).Append(child.gameObject.activeSelf ? " " : " inactive ").Append(child.position);
                 }
             }
             return sb.ToString();

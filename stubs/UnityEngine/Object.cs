@@ -89,6 +89,16 @@ namespace UnityEngine
         {
             return (T)Engine.Clone(original);
         }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            Object copy = Engine.Clone(original);
+            Component c = copy as Component;
+            Transform t = c != null ? c.transform : ((GameObject)copy).transform;
+            t.position = position;
+            t.rotation = rotation;
+            return copy;
+        }
     }
 
     public sealed class GameObject : Object
@@ -198,6 +208,26 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public Collider2D collider2D
+        {
+            get { return GetComponent<Collider2D>(); }
+        }
+
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            SendMessage(methodName, null, options);
+        }
+
         /// <summary>Calls the method of that name on every script of the object.</summary>
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
@@ -255,6 +285,11 @@ namespace UnityEngine
         public ParticleSystem particleSystem
         {
             get { return GetComponent<ParticleSystem>(); }
+        }
+
+        public Collider2D collider2D
+        {
+            get { return GetComponent<Collider2D>(); }
         }
 
         /// <summary>What the host's dump shows of this component; null shows nothing.</summary>

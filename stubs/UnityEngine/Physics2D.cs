@@ -41,6 +41,37 @@ namespace UnityEngine
         }
     }
 
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        public Vector2 offset;
+
+        float WorldRadius
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return radius * System.Math.Max(System.Math.Abs(s.x), System.Math.Abs(s.y));
+            }
+        }
+
+        public override bool OverlapPoint(Vector2 point)
+        {
+            Vector3 c = transform.TransformPoint(offset);
+            return Vector2.Distance(c, point) <= WorldRadius;
+        }
+
+        internal override Rect Bounds
+        {
+            get
+            {
+                Vector3 c = transform.TransformPoint(offset);
+                float r = WorldRadius;
+                return new Rect(c.x - r, c.y - r, 2 * r, 2 * r);
+            }
+        }
+    }
+
     public static class Physics2D
     {
         /// <summary>The enabled collider of an active object under the point, the nearest to the camera (least z) first.</summary>
