@@ -235,4 +235,95 @@ public class MiniGameTests : IDisposable
         Assert.Equal(Vector3.zero, m_run.Find("GL08_Photo/Photo").transform.localPosition);
         Assert.Contains("blurRadius=20", m_run.Dump("GL08_Photo/Quad"));
     }
+
+    string ActivePart(string name)
+    {
+        return m_run.Find("leftUI/parts/" + name).activeSelf ? "leftUI/parts/" + name : "rightUI/parts/" + name;
+    }
+
+    string DragTo(string path, Vector3 world)
+    {
+        return m_run.Do("down @" + path, "move " + Screen(world), "wait 0.3", "up " + Screen(world), "wait 0.1");
+    }
+
+    [Fact]
+    public void G5_GL11_AWrongMantisRetriesAndTheRightOneWinsAfterThePhoto()
+    {
+        m_run = new PlayerRun("GL11");
+        string start = m_run.Do("wait 4.5");
+        Assert.Contains("Ma_96", start);
+        Assert.Contains("Ma_97", start);
+        string chosen = Scenes.GL11Mantises.First(m => m_run.Find("mantis/" + m).activeSelf);
+        string wrong = Scenes.GL11Mantises.First(m => m != chosen);
+        Assert.DoesNotContain(Scenes.GL11Mantises, m => m_run.Find("mantis/" + m + "/GL11_" + m + "_head").activeInHierarchy);
+        Assert.Equal(Vector3.one, m_run.Find("mantis/" + chosen).transform.localScale);
+
+        string head = ActivePart("GL11_" + chosen + "_head");
+        Assert.Contains("Ma_98", m_run.Do("down @" + head, "wait 0.1"));
+        Assert.Contains("_R=1", m_run.Dump("node/GL11_shadow_head"));
+        Assert.Contains("Ma_99", m_run.Do("move 300 300", "wait 0.3", "up 300 300", "wait 0.1"));
+        Assert.Contains("_R=0.3", m_run.Dump("node/GL11_shadow_head"));
+
+        string round = "";
+        for (int k = 0; k < Scenes.GL11Parts.Length; k++)
+        {
+            round += DragTo(ActivePart("GL11_" + wrong + "_" + Scenes.GL11Parts[k]), Scenes.GL11Places[k]);
+        }
+        Assert.Contains(wrong == "robot" ? "Ma_105" : "Ma_103", round);
+        Assert.Contains("Ma_100", round);
+        round += m_run.Do("wait 1.5");
+        Assert.Contains("Ma_106", round);
+        Assert.True(m_run.Find("Photo/ShowPhoto").activeSelf);
+        Assert.Contains("_Other=RenderTexture 1152x768", m_run.Dump("Photo"));
+        Assert.True(m_run.Find("Black").GetComponent<SpriteRenderer>().enabled);
+        Assert.Contains("lose", round);
+        Assert.Equal(0, m_run.Find("Photo/Photoframe").transform.position.y, 3);
+        m_run.Do("wait 2.5");
+        Assert.Equal(-8, m_run.Find("Photo/Photoframe").transform.position.y, 3);
+        m_run.Do("wait 4");
+        Assert.False(m_run.Find("Black").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(m_run.Find("mantis/" + chosen).activeSelf);
+
+        round = "";
+        for (int k = 0; k < Scenes.GL11Parts.Length; k++)
+        {
+            round += DragTo(ActivePart("GL11_" + chosen + "_" + Scenes.GL11Parts[k]), Scenes.GL11Places[k]);
+            Assert.Equal(Scenes.GL11Places[k] + new Vector3(0, 0, -0.5f), m_run.Find(ActivePart("GL11_" + chosen + "_" + Scenes.GL11Parts[k])).transform.position);
+        }
+        round += m_run.Do("wait 1.5");
+        Assert.Contains("win", round);
+        Assert.Contains("IWGameFullScreenEffect: celebration", round);
+    }
+
+    [Fact]
+    public void G6_GL14_EveryHiddenMantisIsFoundAndPutOnItsShadowThenTheEnd()
+    {
+        m_run = new PlayerRun("GL14");
+        string hint = m_run.Do("wait 8.7");
+        Assert.Contains("Ma_110", hint);
+        Transform scene = m_run.Find("find").transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+        Vector3 up = new Vector3(0, -3.74f, 0);
+        string all = "";
+        for (int i = 0; i < Scenes.GL14Mantises.Length; i++)
+        {
+            string path = "find/" + scene.name + "/" + Scenes.GL14Mantises[i];
+            all += m_run.Do("click @" + path, "wait 0.7");
+            Assert.True(m_run.Find("black/mask").activeSelf);
+            Assert.Equal(new Vector3(3, 3, 1), m_run.Find(path).transform.localScale);
+            Assert.Equal(-3.74f, m_run.Find("sh").transform.position.y, 2);
+            string other = Scenes.GL14Mantises[(i + 1) % 3];
+            string wrong = DragTo(path, m_run.Find("sh/" + other).transform.position);
+            Assert.Contains("Ma_114", wrong);
+            Assert.Equal(new Vector3(0, 0.7f, -2.2f), m_run.Find(path).transform.position);
+            all += DragTo(path, m_run.Find("sh/" + Scenes.GL14Mantises[i]).transform.position) + m_run.Do("wait 1.5");
+            Assert.Null(m_run.Find(path));
+            Assert.Equal(-5, m_run.Find("sh").transform.position.y, 2);
+        }
+        Assert.Equal(3, Count(all, "Ma_113"));
+        Assert.False(m_run.Find("end/end3").activeSelf);
+        string end = m_run.Do("wait 2");
+        Assert.Equal(3, Count(end, "Ma_118"));
+        Assert.True(m_run.Find("end/end3").activeSelf);
+        Assert.Contains("IWGameFullScreenEffect: celebration", end);
+    }
 }

@@ -182,3 +182,86 @@ public static partial class Scenes
         photo.Photo.SetActive(false);
     }
 }
+
+public static partial class Scenes
+{
+    /// <summary>The GL11 mantises, each made of the parts of GL11Parts, named GL11_mantis_part.</summary>
+    public static readonly string[] GL11Mantises = { "robot", "santa" };
+    public static readonly string[] GL11Parts = { "head", "body" };
+    /// <summary>Where each part sits on the mantis, and its silhouette.</summary>
+    public static readonly Vector3[] GL11Places = { new Vector3(0, 1.2f, 0), new Vector3(0, -0.6f, 0) };
+
+    static void GL11()
+    {
+        Camera camera = Camera2D(3.84f);
+        Node("SCTouchManager", null, typeof(SCTouchManager));
+        Transform node = Node("node", null).transform;
+        Transform mantis = Node("mantis", null, new Vector3(0, 0, -0.5f)).transform;
+        Transform left = Node("leftUI", null, new Vector3(-4, 0, -1)).transform;
+        SpriteNode("ui", left, new Vector3(0, 0, 0.1f));
+        Transform parts = Node("parts", left).transform;
+        for (int k = 0; k < GL11Parts.Length; k++)
+        {
+            SpriteNode("GL11_shadow_" + GL11Parts[k], node, GL11Places[k], typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().size = new Vector2(1.6f, 1.4f);
+        }
+        foreach (string kind in GL11Mantises)
+        {
+            GameObject variant = Node(kind, mantis);
+            for (int k = 0; k < GL11Parts.Length; k++)
+            {
+                SpriteNode("GL11_" + kind + "_" + GL11Parts[k], variant.transform, GL11Places[k]);
+                SpriteNode("GL11_" + kind + "_" + GL11Parts[k], parts, Vector3.zero);
+            }
+            variant.SetActive(false);
+        }
+        Node("GL11_mgr", null, typeof(GL11_mgr)).GetComponent<GL11_mgr>().m_MantisShadow = new Material(Shader.Find("GL11/Shadow"));
+
+        GL10GamePhoto photo = Node("Photo", null, new Vector3(0, 0, -4), typeof(GL10GamePhoto)).GetComponent<GL10GamePhoto>();
+        photo.m_MainCamera = camera;
+        photo.m_ShowPhoto = SpriteNode("ShowPhoto", photo.transform, Vector3.zero);
+        photo.m_ShowPhotoframe = SpriteNode("Photoframe", photo.transform, new Vector3(0, -8, -0.1f));
+        photo.m_ShowMaterial = new Material(Shader.Find("GL10/Photo"));
+        photo.m_WhiteColor = SpriteNode("White", photo.transform, new Vector3(0, 0, -0.2f));
+        photo.m_LightCurver = Curve(0, 0, 0.5f, 1, 1, 0);
+        photo.m_ShowPhoto.SetActive(false);
+        photo.m_ShowPhotoframe.SetActive(false);
+        photo.m_WhiteColor.SetActive(false);
+        SpriteNode("Black", null, new Vector3(0, 0, -3)).GetComponent<SpriteRenderer>().enabled = false;
+    }
+
+    /// <summary>The hidden mantises of GL14, and their shadows of the same names under sh.</summary>
+    public static readonly string[] GL14Mantises = { "GL14_mantis_leaf", "GL14_mantis_flower", "GL14_mantis_stick" };
+
+    static void GL14()
+    {
+        Camera2D(3.84f);
+        Node("SCTouchManager", null, typeof(SCTouchManager));
+        Transform find = Node("find", null).transform;
+        Vector3[][] spots = { new[] { new Vector3(-3, 1, 0), new Vector3(0, -1, 0), new Vector3(3, 2, 0) }, new[] { new Vector3(-2, -1, 0), new Vector3(2, 0.5f, 0), new Vector3(-0.5f, 2, 0) } };
+        Transform sh = Node("sh", null, new Vector3(0, -5, -1)).transform;
+        GL14_res res = Node("GL14_res", null, typeof(GL14_res)).GetComponent<GL14_res>();
+        res.m_bigMantis = new Sprite[GL14Mantises.Length];
+        for (int n = 0; n < spots.Length; n++)
+        {
+            Transform place = Node("scene" + (n + 1), find).transform;
+            SpriteNode("tree", place, new Vector3(4, -1, 0.5f));
+            for (int i = 0; i < GL14Mantises.Length; i++)
+            {
+                SpriteNode(GL14Mantises[i], place, spots[n][i]);
+            }
+        }
+        for (int i = 0; i < GL14Mantises.Length; i++)
+        {
+            SpriteNode(GL14Mantises[i], sh, new Vector3(-2.5f + 2.5f * i, 0, 0));
+            res.m_bigMantis[i] = Art(GL14Mantises[i]);
+        }
+        SpriteNode("mask", Node("black", null, new Vector3(0, 0, -2)).transform, Vector3.zero).SetActive(false);
+        Transform end = Node("end", null, new Vector3(0, 2, -3)).transform;
+        for (int i = 1; i <= 3; i++)
+        {
+            SpriteNode("end" + i, end, new Vector3(-3 + 2 * i, 0, 0)).SetActive(false);
+        }
+        States(SpriteNode("GL14_car", null, new Vector3(-4, -2, 0.5f), typeof(GL14_car)), "animation:2");
+        Node("GL14_mgr", null, typeof(GL14_mgr));
+    }
+}

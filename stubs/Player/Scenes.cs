@@ -22,6 +22,8 @@ public static partial class Scenes
         SceneManager.Register("GL07", GL07);
         SceneManager.Register("GL05", GL05);
         SceneManager.Register("GL08", GL08);
+        SceneManager.Register("GL11", GL11);
+        SceneManager.Register("GL14", GL14);
     }
 
     /// <summary>A new object under the parent (none: a root), at its local position.</summary>

@@ -34,10 +34,51 @@ namespace UnityEngine
         }
     }
 
+    public class Shader : Object
+    {
+        /// <summary>The shader of that name; all are blank here.</summary>
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
+    }
+
     /// <summary>The values a shader is given, kept by name.</summary>
     public class Material : Object
     {
         internal readonly System.Collections.Generic.SortedDictionary<string, object> m_values = new System.Collections.Generic.SortedDictionary<string, object>();
+
+        public Material(Shader shader)
+        {
+            name = shader.name;
+        }
+
+        /// <summary>A copy with the same values, as a renderer's own material.</summary>
+        internal Material(Material source)
+        {
+            name = source.name;
+            foreach (System.Collections.Generic.KeyValuePair<string, object> v in source.m_values)
+            {
+                m_values[v.Key] = v.Value;
+            }
+        }
+
+        public void SetTexture(string name, Texture value)
+        {
+            m_values[name] = value;
+        }
+
+        /// <summary>The values, as the host's dump shows them.</summary>
+        internal string Values()
+        {
+            string text = "";
+            foreach (System.Collections.Generic.KeyValuePair<string, object> v in m_values)
+            {
+                object value = v.Value is Object ? ((Object)v.Value).name : v.Value;
+                text += " " + v.Key + "=" + (value is float ? ((float)value).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : value);
+            }
+            return text;
+        }
 
         public void SetFloat(string name, float value)
         {
@@ -56,23 +97,30 @@ namespace UnityEngine
 
         public bool enabled = true;
 
-        /// <summary>The renderer's own material.</summary>
+        bool m_own;
+
+        /// <summary>The renderer's own material: a material set here is copied on first use, so that changes to it stay this renderer's.</summary>
         public Material material
         {
-            get { return m_material ?? (m_material = new Material()); }
+            get
+            {
+                if (!m_own)
+                {
+                    m_material = m_material == null ? new Material(Shader.Find("Default")) : new Material(m_material);
+                    m_own = true;
+                }
+                return m_material;
+            }
+            set
+            {
+                m_material = value;
+                m_own = false;
+            }
         }
 
         internal override string Describe()
         {
-            string text = enabled ? "shown" : "hidden";
-            if (m_material != null)
-            {
-                foreach (System.Collections.Generic.KeyValuePair<string, object> v in m_material.m_values)
-                {
-                    text += " " + v.Key + "=" + (v.Value is float ? ((float)v.Value).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : v.Value);
-                }
-            }
-            return text;
+            return (enabled ? "shown" : "hidden") + (m_material != null ? m_material.Values() : "");
         }
     }
 
@@ -108,6 +156,7 @@ namespace UnityEngine
         const float fieldOfView = 60;
         const float nearClipPlane = 0.3f;
         public Rect rect = new Rect(0, 0, 1, 1);
+        public RenderTexture targetTexture;
         /// <summary>The layers the camera shows, a bit each.</summary>
         public int cullingMask = -1;
 
@@ -169,7 +218,7 @@ namespace UnityEngine
         }
 
         /// <summary>The render: OnPreRender and OnPostRender on the camera's object around it.</summary>
-        internal void Render()
+        public void Render()
         {
             gameObject.SendMessage("OnPreRender", null, SendMessageOptions.DontRequireReceiver);
             m_renderedInverted = GL.invertCulling;
@@ -191,6 +240,76 @@ namespace UnityEngine
         internal virtual float Hit(Ray ray)
         {
             return -1;
+        }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+
+        internal override float Hit(Ray ray)
+        {
+            Vector3 s = transform.lossyScale;
+            float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+            Vector3 m = ray.origin - transform.TransformPoint(center);
+            float b = m.x * ray.direction.x + m.y * ray.direction.y + m.z * ray.direction.z;
+            float c = m.x * m.x + m.y * m.y + m.z * m.z - r * r;
+            float d = b * b - c;
+            if (d < 0 || (c > 0 && b > 0))
+            {
+                return -1;
+            }
+            return Math.Max(-b - (float)Math.Sqrt(d), 0);
+        }
+    }
+
+    [Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0,
+        FreezePositionX = 2,
+        FreezePositionY = 4,
+        FreezePositionZ = 8,
+        FreezeRotationX = 16,
+        FreezeRotationY = 32,
+        FreezeRotationZ = 64
+    }
+
+    /// <summary>Pushed by forces, it moves by its velocity each frame, the frozen axes aside; gravity pulls it when it uses it.</summary>
+    public class Rigidbody : Component
+    {
+        Vector3 m_force;
+
+        public float mass = 1;
+        public Vector3 velocity;
+        public bool useGravity = true;
+        public RigidbodyConstraints constraints;
+
+        /// <summary>The force acts over the next step: velocity grows by force / mass times the step.</summary>
+        public void AddForce(Vector3 force)
+        {
+            m_force = m_force + force;
+        }
+
+        /// <summary>A push away from the point, falling off to nothing at the radius.</summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
+        {
+            Vector3 d = transform.position - explosionPosition;
+            if (d.magnitude < explosionRadius)
+            {
+                AddForce(d.normalized * explosionForce * (1 - d.magnitude / explosionRadius));
+            }
+        }
+
+        internal override void Tick()
+        {
+            velocity = velocity + m_force * (Time.deltaTime / mass) + (useGravity ? new Vector3(0, -9.81f, 0) * Time.deltaTime : Vector3.zero);
+            m_force = Vector3.zero;
+            if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
+            if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
+            if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
+            transform.position = transform.position + velocity * Time.deltaTime;
         }
     }
 

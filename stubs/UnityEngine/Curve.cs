@@ -57,6 +57,18 @@ namespace UnityEngine
             s_random = new System.Random(seed);
         }
 
+        /// <summary>Setting it starts the sequence again from that seed.</summary>
+        public static int seed
+        {
+            set { s_random = new System.Random(value); }
+        }
+
+        /// <summary>From 0 to 1.</summary>
+        public static float value
+        {
+            get { return (float)s_random.NextDouble(); }
+        }
+
         /// <summary>A point inside the circle of radius 1.</summary>
         public static Vector2 insideUnitCircle
         {

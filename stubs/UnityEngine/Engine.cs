@@ -746,6 +746,10 @@ namespace UnityEngine
             {
                 return "null";
             }
+            if (v is Material)
+            {
+                return ((Material)v).name + ((Material)v).Values();
+            }
             if (v is Object)
             {
                 return ((Object)v).name;

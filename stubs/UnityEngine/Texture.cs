@@ -15,6 +15,23 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>A texture a camera renders into; blank here.</summary>
+    public class RenderTexture : Texture
+    {
+        /// <summary>The texture that is read and rendered into now; null for the screen.</summary>
+        public static RenderTexture active;
+
+        public static RenderTexture GetTemporary(int width, int height)
+        {
+            return new RenderTexture { name = "RenderTexture " + width + "x" + height };
+        }
+
+        public static void ReleaseTemporary(RenderTexture temp)
+        {
+            temp.m_destroyed = true;
+        }
+    }
+
     public class Texture2D : Texture
     {
         readonly int m_width;
