@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The celebration that ends a mini-game: a full-screen particle effect at the top of the view.
-/// It plays for its seconds (a negative time: the default), then does the action and goes.
+/// It plays for its seconds (a negative time: the default), then does the action, shows the end
+/// panel when the app's panels are there, and goes.
 /// </summary>
 public class IWGameFullScreenEffect : MonoBehaviour
 {
@@ -34,6 +35,10 @@ public class IWGameFullScreenEffect : MonoBehaviour
         if (m_Done != null)
         {
             m_Done();
+        }
+        if (Singleton<IWNguiMgr>.Single != null)
+        {
+            Singleton<IWNguiMgr>.Single.setPanelVisible(IWNguiMgr.NguiPanelType.PanelEnd, true);
         }
         Destroy(gameObject);
     }

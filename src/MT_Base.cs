@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -17,12 +16,7 @@ public class MT_Base : SCTouchObject
     public const string A_EAT = "eat";
 
     /// <summary>
-    /// The listeners of the game's events, by event id, for every script of the game.
-    /// </summary>
-    private static Dictionary<int, List<KeyValuePair<MT_Base, CallbackEvent>>> m_Listeners = new Dictionary<int, List<KeyValuePair<MT_Base, CallbackEvent>>>();
-
-    /// <summary>
-    /// Adds this script's handlers of the game's events.
+    /// Adds this script's handlers of the game's events; they go with the script.
     /// </summary>
     public class Listener
     {
@@ -35,11 +29,7 @@ public class MT_Base : SCTouchObject
 
         public void Add(int id, CallbackEvent handler)
         {
-            if (!m_Listeners.ContainsKey(id))
-            {
-                m_Listeners.Add(id, new List<KeyValuePair<MT_Base, CallbackEvent>>());
-            }
-            m_Listeners[id].Add(new KeyValuePair<MT_Base, CallbackEvent>(m_Owner, handler));
+            IWGameEventMgr.Instance.AddListener(id, handler, m_Owner);
         }
     }
 
@@ -142,20 +132,7 @@ public class MT_Base : SCTouchObject
     /// </summary>
     public void Broadcast(int id, params object[] args)
     {
-        if (!m_Listeners.ContainsKey(id))
-        {
-            return;
-        }
-        IWGameEvent e = new IWGameEvent(id, args);
-        List<KeyValuePair<MT_Base, CallbackEvent>> list = m_Listeners[id];
-        list.RemoveAll(l => l.Key == null);
-        foreach (KeyValuePair<MT_Base, CallbackEvent> l in list.ToArray())
-        {
-            if (l.Key != null)
-            {
-                l.Value(e);
-            }
-        }
+        IWGameEventMgr.Instance.Broadcast(id, args);
     }
 
     /// <summary>

@@ -13,8 +13,12 @@ public class PlayerRun : IDisposable
     readonly Player m_player;
     int m_read;
 
+    /// <summary>A new start of the player: the scripts' statics too are as a new process has them.</summary>
     public PlayerRun(params string[] args)
     {
+        SPGameBase.setGameResume();
+        SCTouchBaseRoot2D.SetCustomMode(1);
+        SCSound.defaultPath = "";
         Console.SetOut(m_output);
         m_player = new Player(args);
     }

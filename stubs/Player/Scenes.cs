@@ -24,6 +24,13 @@ public static partial class Scenes
         SceneManager.Register("GL08", GL08);
         SceneManager.Register("GL11", GL11);
         SceneManager.Register("GL14", GL14);
+        SceneManager.Register("Logo", Logo);
+        SceneManager.Register("Home", Home);
+        foreach (IWLevelItemData story in IWLevelConfig.Singleton.setGameConfig(1))
+        {
+            string name = story.levelName;
+            SceneManager.Register(name, () => StoryPage(name));
+        }
     }
 
     /// <summary>A new object under the parent (none: a root), at its local position.</summary>

@@ -43,6 +43,12 @@ namespace UnityEngine
             get { return Path.Combine(Directory.GetCurrentDirectory(), "Data"); }
         }
 
+        /// <summary>The PersistentData folder in the working folder, where an app keeps what outlives the run.</summary>
+        public static string persistentDataPath
+        {
+            get { return Path.Combine(Directory.GetCurrentDirectory(), "PersistentData"); }
+        }
+
         /// <summary>Chinese when the user's language is, else English.</summary>
         public static SystemLanguage systemLanguage
         {
@@ -75,6 +81,11 @@ namespace UnityEngine
             AsyncOperation op = new AsyncOperation { progress = 0.9f };
             SceneManagement.SceneManager.s_async = new KeyValuePair<int, AsyncOperation>(index, op);
             return op;
+        }
+
+        public static void OpenURL(string url)
+        {
+            Console.WriteLine("[application] OpenURL " + url);
         }
 
         public static void Quit()

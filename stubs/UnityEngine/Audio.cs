@@ -9,6 +9,12 @@ namespace UnityEngine
         public float length = 1;
     }
 
+    public class AudioListener : Behaviour
+    {
+        /// <summary>While true, no sound is heard: the sources print nothing.</summary>
+        public static bool pause;
+    }
+
     public class AudioSource : Behaviour
     {
         float m_left;
@@ -43,7 +49,10 @@ namespace UnityEngine
 
         static void Print(AudioClip c)
         {
-            System.Console.WriteLine("[sound] " + c.name);
+            if (!AudioListener.pause)
+            {
+                System.Console.WriteLine("[sound] " + c.name);
+            }
         }
 
         internal override void Tick()

@@ -111,6 +111,7 @@ namespace UnityEngine
             Time.time = 0;
             Time.realtimeSinceStartup = 0;
             Time.timeScale = 1;
+            AudioListener.pause = false;
             QuitRequested = false;
         }
 
@@ -161,7 +162,7 @@ namespace UnityEngine
         /// Sends a message to the script: the method of that name, private ones and those of base
         /// classes included, taking the arguments given or none. False when it has no such method.
         /// </summary>
-        internal static bool Send(Component c, string message, params object[] args)
+        public static bool Send(Component c, string message, params object[] args)
         {
             object result;
             return Call(c, message, args, out result);
@@ -413,6 +414,11 @@ namespace UnityEngine
             }
         }
 
+        internal static void StopCoroutine(Coroutine c)
+        {
+            Finish(c);
+        }
+
         static void Finish(Coroutine c)
         {
             c.m_done = true;
@@ -659,9 +665,13 @@ namespace UnityEngine
             get { return EventSystems.EventSystem.s_pointerOverUI; }
         }
 
-        /// <summary>A UI click on the object: a UGUI Button's onClick, else its OnClick message; one frame runs.</summary>
+        /// <summary>A UI click on the active object: a UGUI Button's onClick, else its OnClick message; one frame runs.</summary>
         public static void Press(GameObject go)
         {
+            if (!go.activeInHierarchy)
+            {
+                throw new InvalidOperationException(go.name + " is not active");
+            }
             EventSystems.EventSystem.s_pointerOverUI = true;
             UI.Button button = go.GetComponent<UI.Button>();
             if (button != null)

@@ -282,6 +282,34 @@ namespace UnityEngine
             get { return GetComponent<Camera>(); }
         }
 
+        public void SendMessage(string methodName)
+        {
+            m_gameObject.SendMessage(methodName);
+        }
+
+        /// <summary>The components of that type on the object and its children, inactive ones included.</summary>
+        public T[] GetComponentsInChildren<T>()
+        {
+            List<T> found = new List<T>();
+            Collect(transform, found);
+            return found.ToArray();
+        }
+
+        static void Collect<T>(Transform t, List<T> found)
+        {
+            foreach (Component c in t.gameObject.m_components)
+            {
+                if (c is T && !c.m_destroyed)
+                {
+                    found.Add((T)(object)c);
+                }
+            }
+            foreach (Transform child in t.m_children)
+            {
+                Collect(child, found);
+            }
+        }
+
         public ParticleSystem particleSystem
         {
             get { return GetComponent<ParticleSystem>(); }
@@ -333,10 +361,41 @@ namespace UnityEngine
         internal bool m_on;
         internal bool m_started;
 
+        readonly Dictionary<string, Coroutine> m_invokes = new Dictionary<string, Coroutine>();
+
         /// <summary>Runs the routine up to its first yield now, and on from there as it asks.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine);
+        }
+
+        /// <summary>Calls the method of that name the given seconds of game time from now.</summary>
+        public void Invoke(string methodName, float time)
+        {
+            CancelInvoke(methodName);
+            m_invokes[methodName] = Engine.StartCoroutine(this, Later(methodName, time));
+        }
+
+        IEnumerator Later(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Engine.Send(this, methodName);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            Coroutine c;
+            return m_invokes.TryGetValue(methodName, out c) && !c.m_done;
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Coroutine c;
+            if (m_invokes.TryGetValue(methodName, out c))
+            {
+                Engine.StopCoroutine(c);
+                m_invokes.Remove(methodName);
+            }
         }
     }
 }

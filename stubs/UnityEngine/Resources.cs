@@ -23,6 +23,12 @@ namespace UnityEngine
         {
             get { return Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF'); }
         }
+
+        /// <summary>The text, as Unity gives it.</summary>
+        public override string ToString()
+        {
+            return text;
+        }
     }
 
     public class AsyncOperation : YieldInstruction
