@@ -48,6 +48,14 @@ public class DebugMgr : MonoBehaviour {
     protected bool m_istextWindows=false;
     public Rect textWindowsRect = new Rect(650F, 110, 300, 400);
 
+    void OnGUI()
+    {
+        if (m_istextWindows)
+        {
+            textWindowsRect = GUI.Window(1001, textWindowsRect, TextWindows, "text");
+        }
+    }
+
     // Update is called once per frame
     void Update()
     {

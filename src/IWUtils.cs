@@ -1,3 +1,5 @@
+using System.IO;
+using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,5 +11,9 @@ public class IWUtils
 
     public static void WriteObjectToJson(object m, string fileName)
     {
+        JsonWriter writer = new JsonWriter();
+        writer.PrettyPrint = true;
+        JsonMapper.ToJson(m, writer);
+        File.WriteAllText(fileName, writer.ToString());
     }
 }

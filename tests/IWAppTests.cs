@@ -216,7 +216,7 @@ public class IWAppTests : IDisposable
         Assert.True(Shown("PanelGameMenu/PanelGameMenuAll"));
         Assert.False(Shown("PanelGameMenu/PanelGameMenuOnly"));
         Assert.Contains("spriteName=menu_gl14_select", m_run.Dump(UI + "PanelGameMenu/PanelGameMenuAll/Item_GL14/select"));
-        Assert.Contains("spriteName=menu_story01\n", m_run.Dump(UI + "PanelGameMenu/PanelGameMenuAll/Item_Story01/select") + "\n");
+        Assert.Contains("spriteName=menu_story01 ", m_run.Dump(UI + "PanelGameMenu/PanelGameMenuAll/Item_Story01/select"));
         Assert.Equal(1, m_run.Find(UI + "PanelGameMenu/PanelGameMenuAll/Scroll Bar").GetComponent<UIScrollBar>().value);
         Press("PanelGameMenu/PanelGameMenuAll/OtherRect");
         Assert.False(Shown("PanelGameMenu"));

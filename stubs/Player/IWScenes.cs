@@ -102,9 +102,13 @@ public static partial class Scenes
         SpriteNode("Cover", null, Vector3.zero);
     }
 
+    /// <summary>A story page: its picture, and its NGUI panel, where the labels of its text boxes go, with the Container that blocks clicks on them while the layout editor's text window is open; the editor's DebugMgr.</summary>
     static void StoryPage(string name)
     {
         Camera2D(3.84f);
         SpriteNode(name, null, Vector3.zero);
+        Transform panel = Node("StoryPanel", null, new Vector3(0, 0, -1), typeof(UIPanel), typeof(IWPanelFont)).transform;
+        Widget("Container", panel).gameObject.SetActive(false);
+        Node("DebugMgr", null, typeof(DebugMgr));
     }
 }

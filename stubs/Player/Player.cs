@@ -99,6 +99,9 @@ public class Player
                     }
                     Engine.Frame();
                     break;
+                case "gui":
+                    Engine.Gui(rest);
+                    break;
                 case "scan":
                     EasyCodeScanner.Read(rest);
                     Engine.Frame();

@@ -53,11 +53,57 @@ public class UIButton : MonoBehaviour
 
 public class UIWidget : MonoBehaviour
 {
+    public enum Pivot
+    {
+        TopLeft,
+        Top,
+        TopRight,
+        Left,
+        Center,
+        Right,
+        BottomLeft,
+        Bottom,
+        BottomRight
+    }
+
+    public Pivot pivot = Pivot.Center;
+    public int width = 100;
+    public int height = 100;
 }
 
 public class UILabel : UIWidget
 {
     public string text = "";
+    public int fontSize = 16;
+    public int spacingX;
+    public int spacingY;
+    public Color color = Color.white;
+    public Color effectColor;
+    public Vector2 effectDistance;
+}
+
+/// <summary>Shows the text of its key in the UILabel beside it.</summary>
+public class UILocalize : MonoBehaviour
+{
+    public string key;
+
+    public string value
+    {
+        get { return GetComponent<UILabel>().text; }
+        set { GetComponent<UILabel>().text = value; }
+    }
+}
+
+public class UIPanel : MonoBehaviour
+{
+}
+
+public static class NGUITools
+{
+    public static void Destroy(Object obj)
+    {
+        Object.Destroy(obj);
+    }
 }
 
 public class UISprite : UIWidget
@@ -98,6 +144,13 @@ public static class Localization
     static readonly Dictionary<string, string> s_values = new Dictionary<string, string>();
 
     public static string language { get; set; }
+
+    /// <summary>The text of the key in the language read; the key itself when it has none.</summary>
+    public static string Get(string key)
+    {
+        string value;
+        return s_values.TryGetValue(key, out value) ? value : key;
+    }
 
     /// <summary>Reads the "key = value" lines of the asset in place of the ones read before.</summary>
     public static void Load(TextAsset asset)

@@ -37,10 +37,10 @@ namespace UnityEngine
         /// <summary>Set by the host; LinuxPlayer unless it says otherwise.</summary>
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 
-        /// <summary>The Data folder in the working folder.</summary>
+        /// <summary>The app's data folder, which holds its Resources: the folder of the built assemblies.</summary>
         public static string dataPath
         {
-            get { return Path.Combine(Directory.GetCurrentDirectory(), "Data"); }
+            get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); }
         }
 
         /// <summary>The PersistentData folder in the working folder, where an app keeps what outlives the run.</summary>

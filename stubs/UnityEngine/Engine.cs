@@ -73,6 +73,8 @@ namespace UnityEngine
                     cam.Render();
                 }
             }
+            Message("OnGUI");
+            GUI.EndFrame();
             RunCoroutines(true);
             foreach (KeyValuePair<Object, float> d in s_destroy.ToArray())
             {
@@ -690,6 +692,13 @@ namespace UnityEngine
         public static void Touch(TouchPhase phase, params Vector2[] points)
         {
             Input.Pointer(phase, points);
+        }
+
+        /// <summary>One frame whose OnGUI gets the request: a button's text, a screen point, or a label and a value.</summary>
+        public static void Gui(string request)
+        {
+            GUI.Ask(request);
+            Frame();
         }
 
         /// <summary>One frame with the key pressed.</summary>

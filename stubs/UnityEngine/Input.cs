@@ -17,7 +17,9 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Escape = 27
+        Escape = 27,
+        C = 99,
+        N = 110
     }
 
     public struct Touch

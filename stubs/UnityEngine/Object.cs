@@ -68,6 +68,19 @@ namespace UnityEngine
             Engine.Destroy(obj, t);
         }
 
+        /// <summary>The first live component of that type in the scene.</summary>
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (Component c in Engine.All<Component>())
+            {
+                if (type.IsInstanceOfType(c))
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
         /// <summary>Keeps the object's root, with its children, when another scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {

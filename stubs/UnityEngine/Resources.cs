@@ -58,7 +58,7 @@ namespace UnityEngine
             {
                 foreach (string extension in s_textExtensions)
                 {
-                    string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + extension);
+                    string file = Path.Combine(Application.dataPath, "Resources", path + extension);
                     if (File.Exists(file))
                     {
                         return new TextAsset(Path.GetFileName(path), File.ReadAllBytes(file));
@@ -74,6 +74,12 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
+        }
+
+        /// <summary>The editor's asset at that project path: here only one the scene registered.</summary>
+        public static T LoadAssetAtPath<T>(string assetPath) where T : Object
+        {
+            return Engine.RegisteredAsset(assetPath) as T;
         }
 
         /// <summary>Done at once: the coroutine waiting for it goes on at its next step.</summary>
