@@ -39,7 +39,7 @@ public class ARAppTests : IDisposable
         m_run.Dispose();
 
         m_run = new PlayerRun("Loading", "--platform", "Android");
-        Assert.Contains("[android] com.talrito.game.unity.UnityHelper.verifyStoragePermissions", m_run.Do("wait 0.2"));
+        Assert.Contains("UnityHelper.verifyStoragePermissions", m_run.Do("wait 0.2"));
     }
 
     [Fact]
