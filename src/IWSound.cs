@@ -14,6 +14,7 @@ public class IWSound : SCSound
     {
         if (IWSound.Single != null)
         {
+            IWSound.Single.pause = !IWGameConfig.Singleton.GameIsSound;
         }
         defaultPath = "Sound/";
     }

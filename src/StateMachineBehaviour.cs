@@ -131,21 +131,21 @@ public class StateMachineBehaviour : MonoBehaviour
             else
             {
                 float tv = t % 1;   //目前 動畫百分段進度時間;
-                p %= 1; //假設 Pos比Time大必須把 Time加上 clip的 length
-                if (p > tv)
+                float pv = p % 1; //假設 Pos比Time大必須把 Time加上 clip的 length
+                if (pv > tv)
                 {   // 0 <= T,Time < p % 1  完成一次迴圈
-                    if (p <= re.mTime && re.mTime < tv + 1)
+                    if (pv <= re.mTime && re.mTime <= tv + 1)
                     {
                         if (re.doting != null) re.doting();
                     }
-                    else if (p - 1 <= re.mTime && re.mTime < tv)
+                    else if (pv - 1 <= re.mTime && re.mTime < tv)
                     {
                         if (re.doting != null) re.doting();
                     }
                 }
                 else
                 {
-                    if (p <= re.mTime && re.mTime < tv)
+                    if (pv <= re.mTime && re.mTime < tv)
                     {
                         if (re.doting != null) re.doting();
                     }

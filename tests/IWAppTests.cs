@@ -8,7 +8,7 @@ using Xunit;
 public class IWAppTests : IDisposable
 {
     const string UI = "UI Root/";
-    readonly PlayerRun m_run;
+    PlayerRun m_run;
     readonly string m_start;
 
     /// <summary>The app started from its first scene with the settings at their defaults.</summary>
@@ -139,9 +139,12 @@ public class IWAppTests : IDisposable
         Assert.Contains("value=True", m_run.Dump(UI + "PanelSetting/SpriteHead/CheckSound"));
         Assert.Contains("\"GameIsSound\":false", Saved());
         Assert.True(SCSound.Single.pause);
-        Assert.DoesNotContain("[sound]", m_run.Do("load GL07", "wait 4.5"));
+        m_run.Dispose();
+        m_run = new PlayerRun("Logo");
+        Assert.DoesNotContain("[sound]", m_run.Do("wait 0.2", "load GL07", "wait 4.5"));
         m_run.Do("load Home");
         OpenSettings();
+        Assert.Contains("value=True", m_run.Dump(UI + "PanelSetting/SpriteHead/CheckSound"));
         Press("PanelSetting/SpriteHead/CheckSound");
         Assert.False(SCSound.Single.pause);
 

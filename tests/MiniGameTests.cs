@@ -152,9 +152,10 @@ public class MiniGameTests : IDisposable
 
         string missed = m_run.Do("down 512 384");
         Assert.True(m_run.Find("Main Camera/Sight/blue").activeSelf);
-        missed += m_run.Do("up 512 384", "wait 1.5");
-        Assert.Contains("Ma_46", missed);
+        missed += m_run.Do("up 512 384", "wait 0.5");
+        Assert.Equal(1, Count(missed, "Ma_46"));
         Assert.Contains("Ma_47", missed);
+        m_run.Do("wait 1");
         Assert.Equal(3, res.childCount);
 
         for (int tries = 0; res.childCount > 0 && tries < 10; tries++)

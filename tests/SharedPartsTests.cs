@@ -204,11 +204,12 @@ public class SharedPartsTests
         events.addStateEvent(Animator.StringToHash("Idle"), 0.5f, () => got.Add("idle loop " + Time.time.ToString("F1")));
         events.addStateEvent(Animator.StringToHash("Run"), 0.5f, () => got.Add("run once " + Time.time.ToString("F1")), false);
         events.addStateEvent(Animator.StringToHash("Run"), 1.5f, () => got.Add("run later " + Time.time.ToString("F1")), false);
+        events.addStateEvent(Animator.StringToHash("Run"), 1f, () => got.Add("run lap " + Time.time.ToString("F1")));
 
         Engine.Run(2f);
         animator.Play("Run");
         Engine.Run(1f);
-        Assert.Equal(new[] { "idle loop 0.6", "idle loop 1.6", "run once 2.3", "run later 2.8" }, got);
+        Assert.Equal(new[] { "idle loop 0.6", "idle loop 1.6", "run once 2.3", "run lap 2.5", "run later 2.8" }, got);
     }
 
     class Game : SPGameBase

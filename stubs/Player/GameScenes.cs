@@ -8,7 +8,7 @@ public static partial class Scenes
 
     static void GL02()
     {
-        Camera2D(3.2f);
+        Camera2D(3.2f).gameObject.AddComponent<IWCamera>();
         Node("SCTouchManager", null, typeof(SCTouchManager));
         Node("G2Effect", null, typeof(ParticleSystem));
         Transform game = Node("Game02", null).transform;
@@ -101,6 +101,7 @@ public static partial class Scenes
     static void GL05()
     {
         Camera camera = Camera2D(3.6f);
+        camera.gameObject.AddComponent<IWCamera>();
         Node("SCTouchManager", null, typeof(SCTouchManager));
         Transform sight = Node("Sight", camera.transform, new Vector3(0, 0, 5)).transform;
         GameObject blue = SpriteNode("blue", sight, Vector3.zero, typeof(CircleCollider2D));
