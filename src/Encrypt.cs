@@ -14,9 +14,9 @@ public static class Encrypt
             byte[] rgbKey = Encoding.UTF8.GetBytes(encryptKey.Substring(0, 8));
             byte[] rgbIV = Keys;
             byte[] inputByteArray = Encoding.UTF8.GetBytes(encryptString);
-            DESCryptoServiceProvider dCSP = new DESCryptoServiceProvider();
-            MemoryStream mStream = new MemoryStream();
-            CryptoStream cStream = new CryptoStream(mStream, dCSP.CreateEncryptor(rgbKey, rgbIV), CryptoStreamMode.Write);
+            using DESCryptoServiceProvider dCSP = new DESCryptoServiceProvider();
+            using MemoryStream mStream = new MemoryStream();
+            using CryptoStream cStream = new CryptoStream(mStream, dCSP.CreateEncryptor(rgbKey, rgbIV), CryptoStreamMode.Write);
             cStream.Write(inputByteArray, 0, inputByteArray.Length);
             cStream.FlushFinalBlock();
             return Convert.ToBase64String(mStream.ToArray());
@@ -34,9 +34,9 @@ public static class Encrypt
             byte[] rgbKey = Encoding.UTF8.GetBytes(decryptKey.Substring(0, 8));
             byte[] rgbIV = Keys;
             byte[] inputByteArray = Convert.FromBase64String(decryptString);
-            DESCryptoServiceProvider DCSP = new DESCryptoServiceProvider();
-            MemoryStream mStream = new MemoryStream();
-            CryptoStream cStream = new CryptoStream(mStream, DCSP.CreateDecryptor(rgbKey, rgbIV), CryptoStreamMode.Write);
+            using DESCryptoServiceProvider DCSP = new DESCryptoServiceProvider();
+            using MemoryStream mStream = new MemoryStream();
+            using CryptoStream cStream = new CryptoStream(mStream, DCSP.CreateDecryptor(rgbKey, rgbIV), CryptoStreamMode.Write);
             cStream.Write(inputByteArray, 0, inputByteArray.Length);
             cStream.FlushFinalBlock();
             return Encoding.UTF8.GetString(mStream.ToArray());

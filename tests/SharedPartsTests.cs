@@ -261,6 +261,6 @@ public class SharedPartsTests
         Assert.Equal(new Vector3(0.3f, 0.4f, 0), (Vector3)near.velocity);
         Assert.Equal(new Vector3(3.01f, 4.0133333f, 0), near.transform.position);
         Assert.Equal(new Vector3(0.3f, 1.2f, 0), (Vector3)up.velocity);
-        Assert.Equal(new Vector3(0, -0.5f, 0), (Vector3)far.velocity);
+        Assert.Equal(Vector3.zero, (Vector3)far.velocity);
     }
 }

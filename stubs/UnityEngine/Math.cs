@@ -187,6 +187,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Max(int a, int b) { return Math.Max(a, b); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static int Abs(int value) { return Math.Abs(value); }
         public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
         public static int Clamp(int value, int min, int max) { return Math.Clamp(value, min, max); }
