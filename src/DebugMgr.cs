@@ -4,7 +4,8 @@ public class DebugMgr : MonoBehaviour {
 
     static DebugMgr mInstance;
     /// <summary>
-    /// Finds a DebugMgr in the scene, or instantiates one from a prefab loaded by its project path.
+    /// Finds a DebugMgr in the scene, or instantiates one from a prefab loaded by its project path
+    /// (in the editor only; a build adds a new one).
     /// </summary>
     public static DebugMgr instance
     {
@@ -13,7 +14,7 @@ public class DebugMgr : MonoBehaviour {
                 mInstance = FindObjectOfType(typeof (DebugMgr)) as DebugMgr;   
                 if(mInstance==null){       
                     GameObject go = UnityEngine.Resources.LoadAssetAtPath<GameObject>("Assets/Extensions/InsertWorld/Gui/DebugPrefab.prefab");
-                    GameObject nf = Instantiate(go) as GameObject;
+                    GameObject nf = go != null ? Instantiate(go) as GameObject : new GameObject("DebugMgr", typeof(DebugMgr));
                     mInstance = nf.GetComponent<DebugMgr>();
                 }
             }
@@ -59,15 +60,16 @@ public class DebugMgr : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // C closes the text window, unblocks label clicks and hides every selection outline.
-        if (Input.GetKeyDown(KeyCode.C))
+        // C closes the text window, unblocks label clicks and hides every selection outline; keys
+        // typed into a text field are no hotkeys.
+        if (GUIUtility.keyboardControl == 0 && Input.GetKeyDown(KeyCode.C))
         {
             m_istextWindows = false;
             DebugDraw.setCanTouchClick(true);
             DebugDraw.setClearLine();
         }
         
-        if (Input.GetKeyDown(KeyCode.N))
+        if (GUIUtility.keyboardControl == 0 && Input.GetKeyDown(KeyCode.N))
         {
             addTextLayout();
         }

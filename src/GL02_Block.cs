@@ -174,7 +174,7 @@ public class GL02_Block : GL02_Base
             
             // Within 1 unit the piece is taken from the finger and sent home at z 0 with the snap
             // sound.
-            if (dist < 1&&dist>0.1f&&Target.SCollider2D.enabled)
+            if (dist < 1&&dist>=0.01f&&Target.SCollider2D.enabled)
             {
                 Target.ReleaseTouchEvent();
                 Target.CloseTouchEvent();

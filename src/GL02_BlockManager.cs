@@ -102,9 +102,9 @@ public class GL02_BlockManager : GL02_Base{
 		int type = Random.Range(0,4);
 		switch( type ){
 		case 0:
-			return new Vector3(Random.Range(-width,-2.83f),Random.Range(-2,2),0);
+			return new Vector3(Random.Range(-width,-2.83f),Random.Range(-2f,2f),0);
 		case 1:
-			return new Vector3(Random.Range(2.83f,width),Random.Range(-2,2),0);
+			return new Vector3(Random.Range(2.83f,width),Random.Range(-2f,2f),0);
 		case 2:
 			return new Vector3(Random.Range(-2.83f,2.83f),Random.Range(1.9f+0.08f,height),0);
 		default:

@@ -86,7 +86,7 @@ public class	GL07_Input_TouchState : GL07_Input.State
 	{
 		index ++;
 		Target.Knock(index);
-		if(index > Target.TouchWaitCount)
+		if(index >= Target.TouchWaitCount)
 		{
 			index = 0;
 			time = 0;

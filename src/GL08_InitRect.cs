@@ -37,7 +37,7 @@ public class GL08_InitRect : MT_Base<GL08_InitRect>
 
 	public Vector3	getPositionForRandomPaopao(float z = 0)
 	{
-		var idx = Random.Range(0, transform.childCount-1);
+		var idx = Random.Range(0, transform.childCount);
 		var result = transform.GetChild(idx).position
 				+ (Vector3)(Random.insideUnitCircle * m_Radius);
 		result.z = z;

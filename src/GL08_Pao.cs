@@ -103,7 +103,7 @@ public class GL08PaoShowState : GL08_Pao.SCBase
 	{
 		time += Time.deltaTime * 3;
 
-		Target.Self.setScale2D(0.1f + 0.9f * Target.mCurver.Evaluate(Mathf.Clamp01(time)) * Target.mTargetScale);
+		Target.Self.setScale2D((0.1f + 0.9f * Target.mCurver.Evaluate(Mathf.Clamp01(time))) * Target.mTargetScale);
 
 		if(time > 1)
 		{

@@ -68,6 +68,8 @@ public class GL10GamePhoto : MT_Base
 		
 		int W = Screen.height;
 		
+		if(m_TempRenderTexture)
+			RenderTexture.ReleaseTemporary(m_TempRenderTexture);
 		m_TempRenderTexture = RenderTexture.GetTemporary((int)(W*1.5f),W);
 		
 		m_ShowMaterial.SetTexture("_Other",m_TempRenderTexture);

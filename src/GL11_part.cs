@@ -58,7 +58,7 @@ public class GL11_part : MT_Base
 
     void FollowMe( Vector3 p)
     {
-        p.z = transform.position.z - 1;
+        p.z = OldPoint.z - 1;
         transform.position = Vector3.Lerp(transform.position, p, Time.deltaTime * 20);
         transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one, Time.deltaTime * 8);
     }

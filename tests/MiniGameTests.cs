@@ -90,8 +90,8 @@ public class MiniGameTests : IDisposable
         Assert.Equal(new Vector3(3.5f, -1.5f, 0), m_run.Find("GL07_Input").transform.position);
 
         GL07_GameData data = GL07_mgr.Single.GameData;
-        string taps = Tap(9, "GL07_Input");
-        Assert.Equal(9, Count(taps, "Ma_56"));
+        string taps = Tap(8, "GL07_Input");
+        Assert.Equal(8, Count(taps, "Ma_56"));
         Assert.DoesNotContain("Ma_58", taps);
         Assert.Contains("Ma_58", Tap(1, "GL07_Input"));
         Assert.NotEqual(new Vector3(3.5f, -1.5f, 0), m_run.Find("GL07_Input").transform.position);
@@ -99,7 +99,7 @@ public class MiniGameTests : IDisposable
         string fight = "";
         for (int round = 0; round < 60 && !data.IsWin(); round++)
         {
-            fight += Tap(10, "GL07_Input");
+            fight += Tap(9, "GL07_Input");
             Assert.Equal(1.9f * data.getProcess(), m_run.Find("GL07_ViewProcess/Point").transform.localPosition.x, 3);
         }
         Assert.True(data.IsWin());
@@ -262,6 +262,8 @@ public class MiniGameTests : IDisposable
         string head = ActivePart("GL11_" + chosen + "_head");
         Assert.Contains("Ma_98", m_run.Do("down @" + head, "wait 0.1"));
         Assert.Contains("_R=1", m_run.Dump("node/GL11_shadow_head"));
+        m_run.Do(Enumerable.Repeat("move 300 300", 30).ToArray());
+        Assert.Equal(-2, m_run.Find(head).transform.position.z, 2);
         Assert.Contains("Ma_99", m_run.Do("move 300 300", "wait 0.3", "up 300 300", "wait 0.1"));
         Assert.Contains("_R=0.3", m_run.Dump("node/GL11_shadow_head"));
 

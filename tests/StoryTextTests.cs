@@ -65,7 +65,9 @@ public class StoryTextTests : IDisposable
 
             m_run.Do("send StoryPanel/c1_story1 OnDoubleClick");
             Assert.True(m_run.Find("StoryPanel/Container").activeSelf);
-            m_run.Do("gui width 420", "gui height 2000", "gui Px -80", "gui Py 120", "gui key c1_story0", "gui 835 375");
+            m_run.Do("gui width 420", "gui height 2000", "gui Px -80", "gui Py 120", "gui key c1_story0", "gui 835 375", "key C");
+            Assert.True(m_run.Find("StoryPanel/Container").activeSelf);
+            m_run.Do("click 1000 700");
             string label = m_run.Dump("StoryPanel/c1_story1");
             Assert.Contains("text=The little mantis wakes up in the garden.", label);
             Assert.Contains("pivot=Right width=420 height=900", label);
@@ -90,6 +92,10 @@ public class StoryTextTests : IDisposable
             Assert.False(m_run.Find("StoryPanel/Container").activeSelf);
             Assert.False(Outlined(m_run, "c1_story0"));
             Assert.DoesNotContain(m_run.Find("StoryPanel").transform.Cast<Transform>().Skip(1), t => t.Find("line").gameObject.activeSelf);
+
+            UnityEngine.Object.Destroy(m_run.Find("DebugMgr"));
+            m_run.Do("wait 0.1", "send StoryPanel/c1_story0 OnDoubleClick");
+            Assert.True(m_run.Find("StoryPanel/Container").activeSelf);
         }
         finally
         {

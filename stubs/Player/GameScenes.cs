@@ -54,7 +54,7 @@ public static partial class Scenes
         input.m_GuAnimator.AddState(MT_Base.A_RUN, 0.3f);
         GL07_Number number = SpriteNode("Number", null, Vector3.zero, typeof(GL07_Number)).GetComponent<GL07_Number>();
         number.sp = number.GetComponent<SpriteRenderer>();
-        number.sprites = new Sprite[11];
+        number.sprites = new Sprite[10];
         for (int i = 0; i < number.sprites.Length; i++)
         {
             number.sprites[i] = Art("GL07_number_" + i);

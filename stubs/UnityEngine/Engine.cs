@@ -114,6 +114,7 @@ namespace UnityEngine
             Time.realtimeSinceStartup = 0;
             Time.timeScale = 1;
             AudioListener.pause = false;
+            GUIUtility.keyboardControl = 0;
             QuitRequested = false;
         }
 

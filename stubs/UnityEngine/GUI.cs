@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's immediate-mode GUI (IMGUI): nothing is drawn, and the controls
 // return what they were given, unless the host asked, for the next OnGUI, for a click on the
 // button showing a text or lying under a screen point, or for a value for the control placed
-// right after a label.
+// right after a label. A text field typed into holds the keyboard until the next mouse press.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -9,6 +9,12 @@ namespace UnityEngine
 {
     public class GUISkin : Object
     {
+    }
+
+    public static class GUIUtility
+    {
+        /// <summary>The text field that holds the keyboard; 0 for none.</summary>
+        public static int keyboardControl { get; set; }
     }
 
     public static class GUI
@@ -28,6 +34,10 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             s_requests.Clear();
+            if (Input.GetMouseButtonDown(0))
+            {
+                GUIUtility.keyboardControl = 0;
+            }
         }
 
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
@@ -88,7 +98,12 @@ namespace UnityEngine
 
         public static string TextField(Rect position, string text)
         {
-            return Asked() ?? text;
+            string asked = Asked();
+            if (asked != null)
+            {
+                GUIUtility.keyboardControl = 1;
+            }
+            return asked ?? text;
         }
     }
 }
