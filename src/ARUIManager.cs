@@ -184,15 +184,22 @@ public class ARUIManager : MonoBehaviour
         byte[] bytes = texture2D.EncodeToJPG();
         texture2D.Compress(true);
         texture2D.Apply();
+        Destroy(texture2D);
 
         // Only MainPanel comes back; a helper or register panel that was open before the shot
         // stays hidden.
         OnPostTakePhotoToRender();
 
-        string filePath = SaveImageToStorage(bytes);
-        yield return new WaitForSeconds(0.1f);
-        OnPostPhoto(filePath);
-        mCaptureScreenshot = null;
+        try
+        {
+            string filePath = SaveImageToStorage(bytes);
+            yield return new WaitForSeconds(0.1f);
+            OnPostPhoto(filePath);
+        }
+        finally
+        {
+            mCaptureScreenshot = null;
+        }
     }
 
     void OnPreTakePhotoToRender() 

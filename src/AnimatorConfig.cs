@@ -82,7 +82,7 @@ public class AnimatorConfig : MonoBehaviour
 		// gives "en"; ids are then read from Language/zh or Language/en.
 		if (!isInitLanguage) {
 			isInitLanguage=true;
-			if(Application.systemLanguage == SystemLanguage.Chinese){
+			if(Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional){
 				mLanguageType = "zh";
 			}else {
 				mLanguageType = "en";

@@ -23,7 +23,7 @@ public class IWGameConfig
                 m_Singleton = File.Exists(FilePath) ? JsonMapper.ToObject<IWGameConfig>(File.ReadAllText(FilePath)) : new IWGameConfig();
                 if (string.IsNullOrEmpty(m_Singleton.GameCurrentLanguage))
                 {
-                    m_Singleton.GameCurrentLanguage = Application.systemLanguage == SystemLanguage.Chinese ? "Chinese" : "English";
+                    m_Singleton.GameCurrentLanguage = Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional ? "Chinese" : "English";
                 }
             }
             return m_Singleton;

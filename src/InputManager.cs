@@ -83,6 +83,7 @@ public class InputInfo
             {
                 isTouch = true;
                 touchState = TouchPhase.Ended;
+                touchPosition = Camera.main.WorldToScreenPoint(touchPosition);
             }
             else
             {
@@ -221,7 +222,7 @@ public class InputManager : MonoBehaviour
     /// <returns></returns>
     static public Vector3 GetFirstTouchPosition()
     {
-        if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
+        if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && Input.touchCount > 0)
         {
             return Input.GetTouch(0).position;
         }

@@ -12,7 +12,7 @@ public class LoadScript : MonoBehaviour
     void Start()
     {
         biaoshi = transform.Find("Loading1");
-        Application.LoadLevel(1); 
+        StartCoroutine(loadScene());
     }
 
 

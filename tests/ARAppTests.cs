@@ -12,7 +12,7 @@ public class ARAppTests : IDisposable
     PlayerRun Start(params string[] args)
     {
         m_run = new PlayerRun(args);
-        m_run.Do("wait 0.2");
+        m_run.Do("wait 0.6");
         return m_run;
     }
 
@@ -31,7 +31,7 @@ public class ARAppTests : IDisposable
     {
         m_run = new PlayerRun("Loading");
         Assert.NotNull(m_run.Find("LoadScript/Loading1"));
-        string output = m_run.Do("wait 0.2");
+        string output = m_run.Do("wait 0.6");
         Assert.Equal("AR", Application.loadedLevelName);
         Assert.Contains("[sound] Sound/background_music", output);
         Assert.Contains("Release", output);
@@ -39,7 +39,7 @@ public class ARAppTests : IDisposable
         m_run.Dispose();
 
         m_run = new PlayerRun("Loading", "--platform", "Android");
-        Assert.Contains("UnityHelper.verifyStoragePermissions", m_run.Do("wait 0.2"));
+        Assert.Contains("UnityHelper.verifyStoragePermissions", m_run.Do("wait 0.6"));
     }
 
     [Fact]
@@ -182,6 +182,21 @@ public class ARAppTests : IDisposable
         Assert.Equal(before + 1, photos.Length);
         byte[] jpeg = File.ReadAllBytes(photos[photos.Length - 1]);
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { jpeg[0], jpeg[1] });
+
+        string kept = folder + "_kept";
+        Directory.Move(folder, kept);
+        File.WriteAllText(folder, "");
+        try
+        {
+            run.Do("press Canvas/MainPanel/Point2/ButtonPhoto", "wait 0.2");
+        }
+        finally
+        {
+            File.Delete(folder);
+            Directory.Move(kept, folder);
+        }
+        Assert.Contains("[sound] Sound/main_btn_photo_click", run.Do("press Canvas/MainPanel/Point2/ButtonPhoto", "wait 0.2"));
+        Assert.Equal(before + 2, Directory.GetFiles(folder, "ARImage_*.jpg").Length);
     }
 
     [Fact]

@@ -71,7 +71,7 @@ namespace EasyAR
             gameModelTransform.parent = transform;
             gameModelTransform.localPosition = new Vector3(0, -0.5f, 0);
             gameModelTransform.name = TargetName;
-            GameObject go = transform.GetChild(0).gameObject;
+            GameObject go = gameModelTransform.gameObject;
 
             GameBulletinBoard.GameManager.LoadIntoCameraCenter(TargetName, go);
             touchObject = go.AddComponent<ObjectTouchHandle>();

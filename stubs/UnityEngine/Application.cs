@@ -22,7 +22,9 @@ namespace UnityEngine
     public enum SystemLanguage
     {
         Chinese = 6,
-        English = 10
+        English = 10,
+        ChineseSimplified = 40,
+        ChineseTraditional = 41
     }
 
     public enum NetworkReachability
@@ -49,10 +51,18 @@ namespace UnityEngine
             get { return Path.Combine(Directory.GetCurrentDirectory(), "PersistentData"); }
         }
 
-        /// <summary>Chinese when the user's language is, else English.</summary>
+        /// <summary>Simplified or traditional Chinese when the user's language is Chinese, as devices report it; else English.</summary>
         public static SystemLanguage systemLanguage
         {
-            get { return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "zh" ? SystemLanguage.Chinese : SystemLanguage.English; }
+            get
+            {
+                string name = CultureInfo.CurrentUICulture.Name;
+                if (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "zh")
+                {
+                    return SystemLanguage.English;
+                }
+                return name.Contains("Hant") || name.EndsWith("TW") || name.EndsWith("HK") || name.EndsWith("MO") ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
+            }
         }
 
         public static NetworkReachability internetReachability
