@@ -27,7 +27,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A1_StartOpensTheARSceneWithMusicAndTheRegistrationCheck()
+    public void StartOpensTheARSceneWithMusicAndTheRegistrationCheck()
     {
         m_run = new PlayerRun("Loading");
         Assert.NotNull(m_run.Find("LoadScript/Loading1"));
@@ -43,7 +43,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A2_AFreeCardShowsItsModelWithTheEffectAndACopyInTheCentre()
+    public void AFreeCardShowsItsModelWithTheEffectAndACopyInTheCentre()
     {
         PlayerRun run = Start("Loading");
         Assert.False(run.Find("ImageTarget_panda/panda").activeSelf);
@@ -61,7 +61,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A3_APaidCardOpensTheRegisterPanelInTheSystemLanguage()
+    public void APaidCardOpensTheRegisterPanelInTheSystemLanguage()
     {
         PlayerRun run = Start("Loading");
         string output = run.Do("found tiger", "wait 0.1");
@@ -89,7 +89,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A4_ALostCardKeepsTheAnimalInTheCentreAndFadesTheFocus()
+    public void ALostCardKeepsTheAnimalInTheCentreAndFadesTheFocus()
     {
         PlayerRun run = Start("Loading");
         Assert.Equal(1, Alpha(run, "Canvas/FocusPanel/TopLeft"));
@@ -103,7 +103,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A5_TouchesAnimateTurnAndScaleTheAnimalUntilItShowsAgain()
+    public void TouchesAnimateTurnAndScaleTheAnimalUntilItShowsAgain()
     {
         PlayerRun run = Start("Loading", "--platform", "Android");
         run.Do("found panda", "wait 0.1", "click @ImageTarget_panda/panda");
@@ -127,7 +127,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A6_AnimationSoundsPlayAtTheirClipTimes()
+    public void AnimationSoundsPlayAtTheirClipTimes()
     {
         PlayerRun run = Start("Loading");
         run.Do("found panda", "wait 0.1");
@@ -138,7 +138,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A7_TheHelpPanelOpensAndClosesWithItsSounds()
+    public void TheHelpPanelOpensAndClosesWithItsSounds()
     {
         PlayerRun run = Start("Loading");
         Assert.Contains("[sound] Sound/main_btn_helper_click", run.Do("press Canvas/MainPanel/Point1/ButtonHelper"));
@@ -149,7 +149,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A8_A14_TheCameraSwitchesAndCullingStaysNormalWherePreCullIs()
+    public void TheCameraSwitchesAndCullingStaysNormalWherePreCullIs()
     {
         PlayerRun run = Start("Loading");
         Assert.Contains("[easyar] camera Front", run.Do("press Canvas/MainPanel/Point2/ButtonReversal"));
@@ -165,7 +165,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A9_APhotoHidesThePanelsForTheShotAndSavesAJpeg()
+    public void APhotoHidesThePanelsForTheShotAndSavesAJpeg()
     {
         PlayerRun run = Start("Loading");
         run.Do("press Canvas/HelperPanel/Helper/Close", "press Canvas/MainPanel/Point1/ButtonHelper");
@@ -200,7 +200,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A10_ARegistrationIsPostedAndTheRefusalShown()
+    public void ARegistrationIsPostedAndTheRefusalShown()
     {
         int port = RegistrationServer.Start(0);
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
@@ -241,7 +241,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A11_TheBackKeyQuitsOnAndroidOnly()
+    public void TheBackKeyQuitsOnAndroidOnly()
     {
         PlayerRun run = Start("Loading");
         run.Do("key Escape");
@@ -253,7 +253,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A12_ADraggedObjectFollowsTheTouchAndSnapsBack()
+    public void ADraggedObjectFollowsTheTouchAndSnapsBack()
     {
         PlayerRun run = Start("Loading");
         Transform card = run.Find("DragCard").transform;
@@ -266,7 +266,7 @@ public class ARAppTests : IDisposable
     }
 
     [Fact]
-    public void A13_CameraConfigFromTheNativeSideTakesTheNearestSize()
+    public void CameraConfigFromTheNativeSideTakesTheNearestSize()
     {
         PlayerRun run = Start("Loading");
         run.Do("send GameManager InitCameraFromConfig {\"front\":{\"id\":1,\"fps\":30,\"size\":[{\"width\":640,\"height\":480},{\"width\":1280,\"height\":720},{\"width\":1920,\"height\":1080}]},\"back\":{\"id\":0,\"fps\":60,\"size\":[]}}");

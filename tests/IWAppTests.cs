@@ -45,7 +45,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B1_TheFirstSceneHandsOverToHomeWithTheCoverAndTheManagersStay()
+    public void TheFirstSceneHandsOverToHomeWithTheCoverAndTheManagersStay()
     {
         Assert.Equal("Home", Application.loadedLevelName);
         Assert.Contains("Load level >= Home", m_start);
@@ -60,7 +60,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B2_CoverButtonsStartTheFirstLevelCycleTheLanguagesAndOpenTheParentGate()
+    public void CoverButtonsStartTheFirstLevelCycleTheLanguagesAndOpenTheParentGate()
     {
         Assert.Contains("start_title_insectworld", m_run.Dump(UI + "PanelCover/SpriteIW"));
         Press("PanelCover/SpriteLanguage");
@@ -94,7 +94,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B3_TheParentGateOpensTheSettingsOnTheRightProductOnly()
+    public void TheParentGateOpensTheSettingsOnTheRightProductOnly()
     {
         Press("PanelCover/SpriteSetting");
         int product = Factor("num1") * Factor("num2");
@@ -130,7 +130,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B4_SettingsSaveSoundReadingAndContentAndOpenTheLinks()
+    public void SettingsSaveSoundReadingAndContentAndOpenTheLinks()
     {
         OpenSettings();
         Assert.Contains("value=False", m_run.Dump(UI + "PanelSetting/SpriteHead/CheckSound"));
@@ -168,7 +168,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B5_B7_TheLevelUIMovesAlongTheListPausesInTheMenuAndTheBackKeyGoesHome()
+    public void TheLevelUIMovesAlongTheListPausesInTheMenuAndTheBackKeyGoesHome()
     {
         Press("PanelCover/SpriteButton");
         Assert.False(m_run.Find(UI + "PanelGameUI/SpriteLeft").activeSelf);
@@ -212,7 +212,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B6_TheLevelMenuShowsTheCurrentLevelAndChangesLevels()
+    public void TheLevelMenuShowsTheCurrentLevelAndChangesLevels()
     {
         m_run.Do("load GL14", "wait 0.4");
         Press("PanelGameUI/SpriteMenu");
@@ -234,7 +234,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B8_AMiniGameFromTheListEndsWithTheEndPanelWhichRepeatsOrReturns()
+    public void AMiniGameFromTheListEndsWithTheEndPanelWhichRepeatsOrReturns()
     {
         Press("PanelCover/SpriteButton");
         Press("PanelGameUI/SpriteRight");
@@ -266,7 +266,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B9_TheListPutsEachGameBehindItsStoryAndStoryOnlyModeKeepsTheStories()
+    public void TheListPutsEachGameBehindItsStoryAndStoryOnlyModeKeepsTheStories()
     {
         Assert.Equal(new[] { "Story01", "GL02", "Story02", "GL05", "Story03", "GL07", "Story04", "GL08", "Story05", "GL11", "Story06", "GL14" },
             IWLevelConfig.Singleton.setGameConfig(0).Select(l => l.levelName));
@@ -284,7 +284,7 @@ public class IWAppTests : IDisposable
     }
 
     [Fact]
-    public void B12_SoundPausesAndResumesWithTheApp()
+    public void SoundPausesAndResumesWithTheApp()
     {
         m_run.Do("load GL07");
         Assert.Contains("[sound] Sound/Ma_54", m_run.Do("wait 1.2"));

@@ -32,7 +32,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G1_GL02_ThreePuzzlesAreDraggedHomeThenTheCelebration()
+    public void GL02_ThreePuzzlesAreDraggedHomeThenTheCelebration()
     {
         m_run = new PlayerRun("GL02");
         StringBuilder output = new StringBuilder(m_run.Do("wait 2"));
@@ -55,7 +55,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G1_GL02_APieceReleasedAwayFromHomeIsLetGoAndStaysTouchable()
+    public void GL02_APieceReleasedAwayFromHomeIsLetGoAndStaysTouchable()
     {
         m_run = new PlayerRun("GL02");
         m_run.Do("wait 2");
@@ -78,7 +78,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G3_GL07_TheDrumWinsTheFightThePhotoGrowsThenTheCelebration()
+    public void GL07_TheDrumWinsTheFightThePhotoGrowsThenTheCelebration()
     {
         m_run = new PlayerRun("GL07");
         string start = m_run.Do("wait 4.5");
@@ -112,7 +112,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G3_GL07_TheAIWinsOnItsTimerAndATapOnTheMaskRestarts()
+    public void GL07_TheAIWinsOnItsTimerAndATapOnTheMaskRestarts()
     {
         m_run = new PlayerRun("GL07");
         m_run.Do("wait 4.5", "click @GL07_Guidance");
@@ -141,7 +141,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G2_GL05_TheMantisCatchesEveryInsectThenGrowsOnTheBlackScreen()
+    public void GL05_TheMantisCatchesEveryInsectThenGrowsOnTheBlackScreen()
     {
         m_run = new PlayerRun("GL05");
         StringBuilder output = new StringBuilder(m_run.Do("wait 1"));
@@ -185,7 +185,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G4_GL08_TheBubblesPopInOrderThenFireworksThePhotoAndTheCelebration()
+    public void GL08_TheBubblesPopInOrderThenFireworksThePhotoAndTheCelebration()
     {
         m_run = new PlayerRun("GL08");
         m_run.Do("wait 6");
@@ -248,7 +248,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G5_GL11_AWrongMantisRetriesAndTheRightOneWinsAfterThePhoto()
+    public void GL11_AWrongMantisRetriesAndTheRightOneWinsAfterThePhoto()
     {
         m_run = new PlayerRun("GL11");
         string start = m_run.Do("wait 4.5");
@@ -299,7 +299,7 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
-    public void G6_GL14_EveryHiddenMantisIsFoundAndPutOnItsShadowThenTheEnd()
+    public void GL14_EveryHiddenMantisIsFoundAndPutOnItsShadowThenTheEnd()
     {
         m_run = new PlayerRun("GL14");
         string hint = m_run.Do("wait 8.7");

@@ -21,7 +21,7 @@ public class StoryTextTests : IDisposable
     }
 
     [Fact]
-    public void B10_AStoryPageShowsALabelPerTextBoxOfItsLevelAndLanguage()
+    public void AStoryPageShowsALabelPerTextBoxOfItsLevelAndLanguage()
     {
         m_run.Do("load Story02");
         string label = m_run.Dump("StoryPanel/c2_story0");
@@ -45,7 +45,7 @@ public class StoryTextTests : IDisposable
     }
 
     [Fact]
-    public void B11_TheLayoutEditorAddsSelectsEditsSavesAndDeletesTextBoxes()
+    public void TheLayoutEditorAddsSelectsEditsSavesAndDeletesTextBoxes()
     {
         string file = Path.Combine(Application.dataPath, "Resources", "GameConfig", "FontLayout.json");
         string shipped = File.ReadAllText(file);
