@@ -144,7 +144,7 @@ public static partial class Scenes
 
         GL08_res res = Node("GL08_res", null, typeof(GL08_res)).GetComponent<GL08_res>();
         res.mNumberSprites = new Sprite[10];
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < res.mNumberSprites.Length; i++)
         {
             res.mNumberSprites[i] = Art("GL08_number_" + i);
         }
