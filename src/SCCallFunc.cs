@@ -18,9 +18,9 @@ public class SPColliderCall : MonoBehaviour
 public class SPTouchCall : SCTouchBase2D
 {
     Func<Vector3, bool> doing;
-    public override bool OnTouchDown(Vector3 T)
+    public override bool OnTouchDown(Vector3 t)
     {
-        if (doing != null) return doing(T);
+        if (doing != null) return doing(t);
         return false;
     }
     public static void Create(GameObject g, Func<Vector3, bool> callBack)
@@ -38,12 +38,12 @@ public class SPTouchChild : SCTouchBase2D
         public GameObject Child;
     }
     Func<Info, bool> doing;
-    public override bool OnTouchDown(Vector3 T)
+    public override bool OnTouchDown(Vector3 t)
     {
         if (doing != null)
         {
             Info i = new Info();
-            i.Point = T;
+            i.Point = t;
             i.Child = gameObject;
             return doing(i);
         }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SCTouchBase2D : SCTouchBaseRoot2D
 {
-    public virtual bool OnTouchDown(Vector3 T)
+    public virtual bool OnTouchDown(Vector3 t)
     {
         return false;
     }

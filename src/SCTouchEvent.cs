@@ -50,28 +50,28 @@ public class SCTouchEvent
         return m_host != null;
     }
 
-    public bool onTouchDown(Vector3 T)
+    public bool onTouchDown(Vector3 t)
     {
         if (m_eventTouchDown != null)
         {
             // True claims the touch, and this listener then receives move and up.
-            return m_eventTouchDown(T);
+            return m_eventTouchDown(t);
         }
         return false;
     }
 
-    public void onTouchMove(Vector3 T)
+    public void onTouchMove(Vector3 t)
     {
         if (m_eventTouchMove != null)
         {
-            m_eventTouchMove(T);
+            m_eventTouchMove(t);
         }
     }
-    public void onTouchUp(Vector3 T)
+    public void onTouchUp(Vector3 t)
     {
         if (m_eventTouchUp != null)
         {
-            m_eventTouchUp(T);
+            m_eventTouchUp(t);
         }
     }
 }

@@ -16,7 +16,7 @@ public class SCTouchManager : SCSingleton<SCTouchManager>
     /// 获取与点击相应的事件监听，没有则返回null
     /// </summary>
     /// <returns></returns>
-    SCTouchEvent getEventListener (Vector3 T)
+    SCTouchEvent getEventListener (Vector3 point)
 	{
 		// Scans from the highest slot down; the first listener whose down handler returns true
 		// wins and later ones are not asked.
@@ -32,7 +32,7 @@ public class SCTouchManager : SCSingleton<SCTouchManager>
 				}
 				else
 				{					
-					if (t.onTouchDown (T))
+					if (t.onTouchDown (point))
 					{
 						return t;
 					}
@@ -174,10 +174,10 @@ public class SCTouchManager : SCSingleton<SCTouchManager>
 
     }
 
-    void RayToTouchDown(Vector3 T)
+    void RayToTouchDown(Vector3 t)
     {
         
-        Vector3 np = SCTouchManager.getWorldPoint(T);
+        Vector3 np = SCTouchManager.getWorldPoint(t);
         // Set before the listener scan so down handlers can use IsHit and HitCollider2D; cleared
         // right after, so it is valid only during them.
         m_catchCollider2D = JudgeRayCollider2D(np);
@@ -186,19 +186,19 @@ public class SCTouchManager : SCSingleton<SCTouchManager>
 
         m_catchCollider2D = null;
     }
-    void RayToTouchMove(Vector3 T)
+    void RayToTouchMove(Vector3 t)
     {
         if (m_catchEvent != null)
         {
-            Vector3 np = SCTouchManager.getWorldPoint(T);
+            Vector3 np = SCTouchManager.getWorldPoint(t);
             m_catchEvent.onTouchMove(np); 
         }
     }
-    void RayToTouchUp(Vector3 T)
+    void RayToTouchUp(Vector3 t)
     {
         if (m_catchEvent != null)
         {
-            Vector3 np = SCTouchManager.getWorldPoint(T); 
+            Vector3 np = SCTouchManager.getWorldPoint(t); 
             m_catchEvent.onTouchUp(np);
         }
         // Capture ends on every release, even when no listener claimed the press.
