@@ -48,8 +48,8 @@ public class SCTouchManager : SCSingleton<SCTouchManager>
 	{
 		// Slot is -i clamped to 0..99: i = -5 uses slot 5, any positive i uses slot 0, -200 uses
 		// 99; the slot is overwritten.
-		int max = Mathf.Clamp (-i, 0, (MAX_LISTEN - 1));
-		mEventListenerTouch [max] = t;
+		int slot = Mathf.Clamp (-i, 0, (MAX_LISTEN - 1));
+		mEventListenerTouch [slot] = t;
 	}
 	
     public void RegisterListenerTouch (SCTouchEvent t, bool begin = true)
