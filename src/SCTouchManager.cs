@@ -207,8 +207,7 @@ public class SCTouchManager : SCSingleton<SCTouchManager>
     protected Collider2D JudgeRayCollider2D(Vector3 p)
     {
         // OverlapPoint ignores z, so the camera-plane z from getWorldPoint does not matter.
-        Collider2D col = Physics2D.OverlapPoint(p);
-        return col;
+        return Physics2D.OverlapPoint(p);
     }
 
     public static Vector3 getWorldPoint(Vector3 mousePosition)
@@ -221,8 +220,7 @@ public class SCTouchManager : SCSingleton<SCTouchManager>
     {
         // Input positions have z = 0, so the point lies on the camera plane; for an orthographic
         // camera x and y map directly.
-        Vector3 outp = mC.ScreenToWorldPoint(mousePosition);
-        return outp;
+        return mC.ScreenToWorldPoint(mousePosition);
     }
 
 }
