@@ -11,7 +11,7 @@ namespace Com.Norbenia.Events {
 		public virtual Event clone()
 		{
 			// Returns this same instance; no copy is made unless a subclass overrides it.
-			return (Event) this;
+			return this;
 		}
 	}
 }
