@@ -8,9 +8,9 @@ public class SPAnimStateMgr
     }
     Dictionary<string,SPAnimState>  sequence = new Dictionary<string, SPAnimState>();
     SPAnimStateLayerMgr LayerMgr = new SPAnimStateLayerMgr();
-    public SPAnimStateMgr(Animator A)
+    public SPAnimStateMgr(Animator anim)
     {
-        mAnim = A;
+        mAnim = anim;
         InitLayerMgr();
     }
     public Dictionary<string, SPAnimState> RunStateAnim
@@ -39,27 +39,27 @@ public class SPAnimStateMgr
 
     void InitLayerMgr()
     {
-        int mc = mAnim.layerCount;
-        while (mc-- > 0)
+        int layer = mAnim.layerCount;
+        while (layer-- > 0)
         {
-            LayerMgr.LayerState.Add(mc, new SPAnimStateLayer(mAnim, mc));
+            LayerMgr.LayerState.Add(layer, new SPAnimStateLayer(mAnim, layer));
         }
     }
-    public AnimatorStateInfo getStateInfo(int m = 0)
+    public AnimatorStateInfo getStateInfo(int layer = 0)
     {
-        return LayerMgr.LayerState[m].getStateInfo();
+        return LayerMgr.LayerState[layer].getStateInfo();
     }
-    public AnimatorStateInfo getNextStateInfo(int m = 0)
+    public AnimatorStateInfo getNextStateInfo(int layer = 0)
     {
-        return LayerMgr.LayerState[m].getNextStateInfo();
+        return LayerMgr.LayerState[layer].getNextStateInfo();
     }
-    public bool IsInTransition(int m = 0)
+    public bool IsInTransition(int layer = 0)
     {
-        return LayerMgr.LayerState[m].IsInTransition();
+        return LayerMgr.LayerState[layer].IsInTransition();
     }
-    public bool IsInsideTime(int id, float t, int m = 0)
+    public bool IsInsideTime(int id, float t, int layer = 0)
     {
-        return LayerMgr.LayerState[m].IsInsideTime(id, t);
+        return LayerMgr.LayerState[layer].IsInsideTime(id, t);
     }
 }
 

@@ -94,10 +94,10 @@ public class StateMachineBehaviour : MonoBehaviour
         int i = m_thisAnimator.layerCount;
         while (i-- > 0)
         {
-            AnimatorStateInfo C = m_thisAnimator.GetCurrentAnimatorStateInfo(i);
+            AnimatorStateInfo info = m_thisAnimator.GetCurrentAnimatorStateInfo(i);
             if (m_howLayer.ContainsKey(i))
             {
-                m_howLayer[i].Update(ref C);
+                m_howLayer[i].Update(ref info);
             }
         }
     }
@@ -115,12 +115,12 @@ public class StateMachineBehaviour : MonoBehaviour
             m.Add(namehash, new List<FrameStateEvent>());
         m[namehash].Add(new FrameStateEvent(t, enter, mLoop));
     }
-    static void LoopTime(List<FrameStateEvent> L, float p, float t)
+    static void LoopTime(List<FrameStateEvent> events, float p, float t)
     {
-        int c = L.Count;
+        int c = events.Count;
         while (c-- > 0)
         {
-            FrameStateEvent re = L[c];
+            FrameStateEvent re = events[c];
             if (!re.loop)
             {
                 if (p <= re.mTime && re.mTime < t)
