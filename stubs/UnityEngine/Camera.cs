@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's cameras and 3D physics: orthographic and perspective
 // projection between the screen and the world, the render events around each camera's render
-// (nothing is drawn), and Physics.Raycast against box colliders. Also Screen, GL, LayerMask and
-// Renderer.
+// (nothing is drawn), and Physics.Raycast against box and sphere colliders. Also Screen, GL,
+// LayerMask and Renderer.
 using System;
 
 namespace UnityEngine
