@@ -24,7 +24,7 @@ public class GL08_Fireworks : MT_Base
 		EventListener.Add(212, GameFireWorksEffect);
 	}
 
-	private void		GameFireWorksEffect(IWGameEvent T)
+	private void		GameFireWorksEffect(IWGameEvent e)
 	{
 		if(!m_Fireworks.isPlaying)
 		{

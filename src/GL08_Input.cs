@@ -9,12 +9,12 @@ public class GL08_Input : MT_Base
 		base.Awake();
 
 		EventListener.Add(	203,
-			(IWGameEvent T)=>{
+			(IWGameEvent e)=>{
 				MainFSM.ChangeState(new GL08InputTouchState());
 			});
 
 		EventListener.Add(	204,
-			(IWGameEvent T)=>{
+			(IWGameEvent e)=>{
 				MainFSM.ChangeState(new GL08InputTNothingState());
 			});
 	}

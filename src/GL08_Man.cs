@@ -11,9 +11,9 @@ public class GL08_Man : MT_Base
 
 	}
 
-	private void GameInput(IWGameEvent T)
+	private void GameInput(IWGameEvent e)
 	{
-		var t = T.GetParameter<Vector3>(0);
+		var t = e.GetParameter<Vector3>(0);
 		if(otherCollider2D.OverlapPoint(t))
 		{
 			Broadcast(214);

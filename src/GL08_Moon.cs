@@ -13,7 +13,7 @@ public class GL08_Moon : MT_Base
 			}, 0);
 
 		EventListener.Add(201, 
-			(IWGameEvent T)=>{
+			(IWGameEvent e)=>{
 				MainFSM.ChangeState(new GL08_Moon_ClickState());
 			});
 
@@ -30,7 +30,7 @@ public class GL08_Moon : MT_Base
 		runAnim[A_IDLE].CrossFade(0.1f);
 	}
 
-	private void GameInput(IWGameEvent T)
+	private void GameInput(IWGameEvent e)
 	{
 		if((MainFSM.CurrentState()) 
 			as GL08_Moon_ClickState == null)
@@ -38,7 +38,7 @@ public class GL08_Moon : MT_Base
 			return;
 		}
 
-		var t = T.GetParameter<Vector3>(0);
+		var t = e.GetParameter<Vector3>(0);
 		if(collider2D.OverlapPoint(t))
 		{
 			MainFSM.ChangeState(new GL08_Moon_RunState());

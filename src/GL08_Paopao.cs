@@ -37,7 +37,7 @@ public class GL08_Paopao : MT_Base
 
 
 	}
-	private void GameInit(IWGameEvent T)
+	private void GameInit(IWGameEvent e)
 	{
 		
 
@@ -45,10 +45,10 @@ public class GL08_Paopao : MT_Base
 
 		 StartCoroutine( showPaoPaoProcess());
 	}
-	private void GameInput(IWGameEvent T)
+	private void GameInput(IWGameEvent e)
 	{
 		
-		Vector3 canv = T.GetParameter<Vector3>(0);
+		Vector3 canv = e.GetParameter<Vector3>(0);
 		int index=-1;
 		GameObject Gob=null;
 		int i = m_Paopaos.Count;
@@ -106,7 +106,7 @@ public class GL08_Paopao : MT_Base
 
 	}
 
-	private void GameCheckComplete(IWGameEvent T)
+	private void GameCheckComplete(IWGameEvent e)
 	{
 
 

@@ -56,7 +56,7 @@ public class GL08_Photo : MT_Base
 
 	}
 
-	private void GamePhoto(IWGameEvent T)
+	private void GamePhoto(IWGameEvent e)
 	{
 		if(Quad.activeSelf)
 		{

@@ -17,9 +17,9 @@ public class GL08_SoundNote :MT_Base {
 
 
 
-	private void GameEffect(IWGameEvent T)
+	private void GameEffect(IWGameEvent e)
 	{
-		Vector3 pos = T.GetParameter<Vector3>(0);
+		Vector3 pos = e.GetParameter<Vector3>(0);
 		Self.setPosition2D(pos);
 
 		m_System.Emit( 1);

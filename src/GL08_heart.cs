@@ -50,7 +50,7 @@ public class GL08_heart :MT_Base
         TargetShowPosition = Self.thisself.FindChild("target1").position;
         TargetShowPosition02 = Self.thisself.FindChild("target2").position;
 
-		EventListener.Add(214,(T)=>{ TriggerShow();});
+		EventListener.Add(214,(e)=>{ TriggerShow();});
 
 
 	

@@ -30,14 +30,14 @@ public class GL08_mgr :MT_Base<GL08_mgr>
 
 
 	
-	private void GameInit(IWGameEvent T)
+	private void GameInit(IWGameEvent e)
 	{
 		 
 	}
 
 
 
-	private void GameFireworksEffect(IWGameEvent T)
+	private void GameFireworksEffect(IWGameEvent e)
 	{
 
 
@@ -48,7 +48,7 @@ public class GL08_mgr :MT_Base<GL08_mgr>
 
 
 
-	private void GameFireWorksEffectEnd(IWGameEvent T)
+	private void GameFireWorksEffectEnd(IWGameEvent e)
 	{
 
 
@@ -56,7 +56,7 @@ public class GL08_mgr :MT_Base<GL08_mgr>
 
 	}
 
-    private void GameComplete(IWGameEvent T)
+    private void GameComplete(IWGameEvent e)
     {
         IWGameFullScreenEffect.Holder(-1);
         IWSound.qiuhun_qingzhu();

@@ -102,15 +102,15 @@ public class GL08_res :MT_Base<GL08_res>
 
 
 
-	private void GamePaoPaoEffect(IWGameEvent T)
+	private void GamePaoPaoEffect(IWGameEvent e)
 	{
 		
-		Vector3 pos =T.GetParameter<Vector3>(0);
+		Vector3 pos =e.GetParameter<Vector3>(0);
 		pos.z= -2;
 
 		GameObject G = Instantiate(mEffectForTouchPaopao,pos,Quaternion.identity) as GameObject ;
 		
-        G.transform.localScale = T.GetParameter<Vector3>(1);
+        G.transform.localScale = e.GetParameter<Vector3>(1);
 		Destroy(G,1.5f);
 	}
 

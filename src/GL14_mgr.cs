@@ -111,7 +111,7 @@ public class GL14_mgr : MT_Base<GL14_mgr> {
         }
     }
 
-    void EventInit(IWGameEvent T)
+    void EventInit(IWGameEvent e)
     {
         mFreeScale = true;
     }
