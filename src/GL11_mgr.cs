@@ -72,9 +72,9 @@ public class GL11_mgr : MT_Base<GL11_mgr>
             Transform m = mantis.GetChild(i);
             for (int j = 0, jmax = m.childCount; j < jmax; j++)
             {
-                Transform aa = m.GetChild(j);
+                Transform part = m.GetChild(j);
 
-                m_Location.Add( aa.name, aa.position);
+                m_Location.Add( part.name, part.position);
             }
         }
         
@@ -216,10 +216,10 @@ public class GL11_mgr : MT_Base<GL11_mgr>
         m_LeftUI = original.transform;
         m_RightUI = copyUI.transform;
         copyUI.name = "rightUI";
-        Transform T = copyUI.transform;
-        T.position = new Vector3(-T.position.x, T.position.y, T.position.z);
+        Transform t = copyUI.transform;
+        t.position = new Vector3(-t.position.x, t.position.y, t.position.z);
 
-        List<int> total_number2 = new List<int>();
+        List<int> total_number = new List<int>();
         List<int> ll = new List<int>();
         List<int> rr = new List<int>();
         Transform L_parts = original.transform.FindChild("parts");
@@ -229,19 +229,19 @@ public class GL11_mgr : MT_Base<GL11_mgr>
         // 生成随机串
         for (int i = 0, imax = L_parts.childCount; i < imax; i++)
         {
-            total_number2.Add(i);
+            total_number.Add(i);
         }
-        for (int i = 0, imax = total_number2.Count / 2; i < imax; i++)
+        for (int i = 0, imax = total_number.Count / 2; i < imax; i++)
         {
-            int idx =  UnityEngine.Random.Range(100, 10000) % total_number2.Count;
-            rr.Add(total_number2[idx]);
-            total_number2.RemoveAt(idx);
+            int idx =  UnityEngine.Random.Range(100, 10000) % total_number.Count;
+            rr.Add(total_number[idx]);
+            total_number.RemoveAt(idx);
         }
-        for (int i = 0, imax = total_number2.Count; i < imax; i++)
+        for (int i = 0, imax = total_number.Count; i < imax; i++)
         {
-            int idx =  UnityEngine.Random.Range(100, 10000) % total_number2.Count;
-            ll.Add(total_number2[idx]);
-            total_number2.RemoveAt(idx);
+            int idx =  UnityEngine.Random.Range(100, 10000) % total_number.Count;
+            ll.Add(total_number[idx]);
+            total_number.RemoveAt(idx);
         }
 
         // 制作
