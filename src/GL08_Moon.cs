@@ -32,7 +32,7 @@ public class GL08_Moon : MT_Base
 
 	private void GameInput(IWGameEvent e)
 	{
-		if((MainFSM.CurrentState()) 
+		if(MainFSM.CurrentState() 
 			as GL08_Moon_ClickState == null)
 		{
 			return;

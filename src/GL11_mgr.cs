@@ -103,7 +103,7 @@ public class GL11_mgr : MT_Base<GL11_mgr>
         while (i-- > 0)
         {
             GL11_part part = m_HowParts[i];
-            if ( (part == null)) continue;
+            if ( part == null) continue;
             Vector3 point = part.OldPoint;
             point.y -= Time.deltaTime;
             if (point.y < -4)
@@ -170,7 +170,7 @@ public class GL11_mgr : MT_Base<GL11_mgr>
             item.gameObject.SetActive(false);
             // 记录不同的对象
 
-            m_PlayerMantisBody.Add( (item.name),  item.gameObject);
+            m_PlayerMantisBody.Add( item.name,  item.gameObject);
 
 
 
