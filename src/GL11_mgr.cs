@@ -367,8 +367,7 @@ public class GL11_mgr : MT_Base<GL11_mgr>
         
         HideUIExcept();
 
-        GameObject original = GameObject.Find("Photo");
-       GL10GamePhoto photoScript = original.GetComponent<GL10GamePhoto>();
+       GL10GamePhoto photoScript = GameObject.Find("Photo").GetComponent<GL10GamePhoto>();
        photoScript.EnterRenderPhoto(()=> {
            HideUIExcept(false);
 
