@@ -204,9 +204,9 @@ public class DebugDraw : MonoBehaviour
     /// True hides the screening object so labels take clicks again; false shows it to block them.
     /// This needs some label to have run Start.
     /// </summary>
-    public static void setCanTouchClick(bool _bool)
+    public static void setCanTouchClick(bool canClick)
     {
-        if (_bool)
+        if (canClick)
         {
             mScreening.SetActive(false);
         }

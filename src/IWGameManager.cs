@@ -66,13 +66,13 @@ public class IWGameManager : MonoBehaviour
 
         IWGameEventMgr events = IWGameEventMgr.Instance;
         events.AddListener(IWGameEventMgr.GameEvent.GE_MessageToSetCamera, OnSetCamera, this);
-        events.AddListener(IWGameEventMgr.GameEvent.GE_MessageClickGameStart, T => LoadLevel(IWLevelConfig.Singleton.getCurrentListFirstLevel()), this);
-        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageBackHome, T => LoadLevel(HomeLevel), this);
-        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageClickBackward, T => LoadLevel(IWLevelConfig.Singleton.PreviousLevel()), this);
-        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageClickForward, T => LoadLevel(IWLevelConfig.Singleton.NextLevel()), this);
-        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageChangLevel, T => LoadLevel(T.GetParameter<string>(0)), this);
-        events.AddListener(IWGameEventMgr.GameEvent.GE_ClkToMainEnd, T => LoadLevel(HomeLevel), this);
-        events.AddListener(IWGameEventMgr.GameEvent.GE_ClkToRepeat, T => LoadLevel(Application.loadedLevelName), this);
+        events.AddListener(IWGameEventMgr.GameEvent.GE_MessageClickGameStart, e => LoadLevel(IWLevelConfig.Singleton.getCurrentListFirstLevel()), this);
+        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageBackHome, e => LoadLevel(HomeLevel), this);
+        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageClickBackward, e => LoadLevel(IWLevelConfig.Singleton.PreviousLevel()), this);
+        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageClickForward, e => LoadLevel(IWLevelConfig.Singleton.NextLevel()), this);
+        events.AddListener(IWGameEventMgr.GameEvent.GE_NguiMessageChangLevel, e => LoadLevel(e.GetParameter<string>(0)), this);
+        events.AddListener(IWGameEventMgr.GameEvent.GE_ClkToMainEnd, e => LoadLevel(HomeLevel), this);
+        events.AddListener(IWGameEventMgr.GameEvent.GE_ClkToRepeat, e => LoadLevel(Application.loadedLevelName), this);
     }
 
     void Start()
@@ -90,9 +90,9 @@ public class IWGameManager : MonoBehaviour
         IWGameEventMgr.Instance.Broadcast(IWGameEvent.EventType.APPLICATION_PAUSE, pause);
     }
 
-    private void OnSetCamera(IWGameEvent T)
+    private void OnSetCamera(IWGameEvent e)
     {
-        m_UICamera = T.GetParameter<Camera>(0);
+        m_UICamera = e.GetParameter<Camera>(0);
         if (Debug.isDebugBuild)
         {
             Debug.Log("NGUI camera >= " + m_UICamera.name);

@@ -19,9 +19,9 @@ public class IWPanelBase : MonoBehaviour {
 		return m_isVisible;
 	}
 	
-	protected void setUIButtonDelegate(string node, string Delegate)
+	protected void setUIButtonDelegate(string node, string methodName)
 	{
 		UIButton m_uiButton = transform.Find(node).GetComponent<UIButton>();
-		m_uiButton.onClick.Add( new EventDelegate(this,Delegate));
+		m_uiButton.onClick.Add( new EventDelegate(this,methodName));
 	}
 }

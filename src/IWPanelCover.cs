@@ -50,10 +50,10 @@ public class IWPanelCover : IWPanelBase {
 
 		ResetUILanguageSprite();
 	}
-	void setButtonDelegate(string node, string Delegate)
+	void setButtonDelegate(string node, string methodName)
 	{
 		UIButton m_uiButton = transform.Find(node).GetComponent<UIButton>();
-		EventDelegate ED = new EventDelegate(this,Delegate);
+		EventDelegate ED = new EventDelegate(this,methodName);
 		m_uiButton.onClick.Add(ED);
 	}
 	void OnClickEnter()

@@ -38,10 +38,10 @@ public class IWPanelParent : IWPanelBase,IWBackToHome.IOnBackspace {
 		base.DisVisible();
 	}
 	
-	void setButtonDelegate(string node, string Delegate)
+	void setButtonDelegate(string node, string methodName)
 	{
 		UIButton m_uiButton = transform.Find(node).GetComponent<UIButton>();
-		m_uiButton.onClick.Add( new EventDelegate(this,Delegate));
+		m_uiButton.onClick.Add( new EventDelegate(this,methodName));
 	}
 	
 	private void CloseButtonClk()
