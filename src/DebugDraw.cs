@@ -19,23 +19,23 @@ public class DebugDraw : MonoBehaviour
     /// as null until Loop removes them.
     /// </summary>
     static List<UILabel> ms_LabelList = new List<UILabel>();
-    static void Loop(List<UILabel>m_PauseObject,Action<UILabel> doing)
+    static void Loop(List<UILabel>labels,Action<UILabel> doing)
     {
-        int length = m_PauseObject.Count;
+        int length = labels.Count;
 
         // Walks backwards so that RemoveAt on a null entry does not shift entries still to be
         // visited.
         while (length-- > 0)
         {
-            UILabel go = m_PauseObject[length];
+            UILabel label = labels[length];
 
-            if (go == null)
+            if (label == null)
             {
-                m_PauseObject.RemoveAt(length);
+                labels.RemoveAt(length);
             }
             else
             {
-                doing(go);
+                doing(label);
             }
         }
     }

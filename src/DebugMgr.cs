@@ -14,8 +14,8 @@ public class DebugMgr : MonoBehaviour {
                 mInstance = FindObjectOfType(typeof (DebugMgr)) as DebugMgr;   
                 if(mInstance==null){       
                     GameObject go = UnityEngine.Resources.LoadAssetAtPath<GameObject>("Assets/Extensions/InsertWorld/Gui/DebugPrefab.prefab");
-                    GameObject nf = go != null ? Instantiate(go) as GameObject : new GameObject("DebugMgr", typeof(DebugMgr));
-                    mInstance = nf.GetComponent<DebugMgr>();
+                    GameObject debugObject = go != null ? Instantiate(go) as GameObject : new GameObject("DebugMgr", typeof(DebugMgr));
+                    mInstance = debugObject.GetComponent<DebugMgr>();
                 }
             }
             return mInstance;

@@ -197,9 +197,9 @@ public class IWNguiMgr : Singleton<IWNguiMgr> {
             IWSoundListener.Single.BeginListener();
         }
         Time.timeScale = 1.0f;
-        var a = SCTouchBaseRoot2D.GGState;
-        a |= m_saveTouchState;
-		SCTouchBaseRoot2D.SetCustomMode(a);
+        var touchState = SCTouchBaseRoot2D.GGState;
+        touchState |= m_saveTouchState;
+		SCTouchBaseRoot2D.SetCustomMode(touchState);
 		IWGameManager.Instance.setGameResume();
 	}
 

@@ -46,7 +46,7 @@ public class IWPanelMenuSelect : IWPanelBase,IWBackToHome.IOnBackspace {
 		var n = m_ListMenuItem.Length;
 		while(n-->0)
 		{
-			if( m[n].CheckIsnotCurrentLevel() )
+			if( m[n].CheckIsCurrentLevel() )
 			{
 				Item_n = n;
 			}

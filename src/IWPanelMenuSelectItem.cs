@@ -12,7 +12,7 @@ public class IWPanelMenuSelectItem : MonoBehaviour {
 		setSelect(false);
 	}
 	
-	public bool CheckIsnotCurrentLevel()
+	public bool CheckIsCurrentLevel()
 	{
 		if ( m_levelName == Application.loadedLevelName)
 		{

@@ -45,25 +45,25 @@ public class IWPanelSetting : IWPanelBase, IWBackToHome.IOnBackspace {
 
         //读法设置
         for (int i = 0; i <= 2; i++) {
-            string toggleState = ReadSelect + i;
-            UIToggle tog2 = getToggle(toggleState);
-            setUIButtonDelegate (toggleState, "upButton"+i);
+            string togglePath = ReadSelect + i;
+            UIToggle toggle = getToggle(togglePath);
+            setUIButtonDelegate (togglePath, "upButton"+i);
 
             if(i == IWGameConfig.Singleton.GameReadConfig)
             {
-                tog2.value = true;
+                toggle.value = true;
             }
         }
 
         //文字内容
         for (int i = 0; i <= 1; i++) {
-            string toggleState = ContSelect + i;
-            UIToggle tog2 = getToggle(toggleState);
-            setUIButtonDelegate (toggleState, "downButton"+i);
+            string togglePath = ContSelect + i;
+            UIToggle toggle = getToggle(togglePath);
+            setUIButtonDelegate (togglePath, "downButton"+i);
             
             if(i == IWGameConfig.Singleton.GameSelectConfig)
             {
-                tog2.value = true;
+                toggle.value = true;
             }
         }
     }
@@ -87,9 +87,9 @@ public class IWPanelSetting : IWPanelBase, IWBackToHome.IOnBackspace {
         base.DisVisible ();
     }
 
-    UIToggle getToggle(string gamename) {
+    UIToggle getToggle(string path) {
         // Transform.Find returns null for a missing path, so a wrong path throws here.
-        return this.transform.Find (gamename).gameObject.GetComponent<UIToggle> ();
+        return this.transform.Find (path).gameObject.GetComponent<UIToggle> ();
     }
 
     /// ////////////////////////////////////

@@ -40,8 +40,8 @@ public class IWSoundListener : MonoBehaviour {
     void ListenerApplicationPause(IWGameEvent mEvent)
     {
         // Parameter 0 true pauses audio and false resumes it.
-        bool visiable = mEvent.GetParameter<bool>(0);
-        if (visiable)
+        bool pause = mEvent.GetParameter<bool>(0);
+        if (pause)
         {
             StopListener();
         }
