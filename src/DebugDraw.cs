@@ -231,9 +231,7 @@ public class DebugDraw : MonoBehaviour
     /// </summary>
     public void removeMyslef()
     {
-        IWTextLayout t = mTextLayout;
-        IWLevelLayout c = IWFontConfig.Singleton.CurrentLevelLayout;
-        c.levelTexts.Remove(t);
+        IWFontConfig.Singleton.CurrentLevelLayout.levelTexts.Remove(mTextLayout);
         NGUITools.Destroy(this.gameObject);
     }
 }

@@ -53,8 +53,7 @@ public class IWPanelCover : IWPanelBase {
 	void setButtonDelegate(string node, string methodName)
 	{
 		UIButton m_uiButton = transform.Find(node).GetComponent<UIButton>();
-		EventDelegate ED = new EventDelegate(this,methodName);
-		m_uiButton.onClick.Add(ED);
+		m_uiButton.onClick.Add(new EventDelegate(this,methodName));
 	}
 	void OnClickEnter()
 	{

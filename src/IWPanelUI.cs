@@ -12,27 +12,26 @@ public class IWPanelUI : IWPanelBase, IWBackToHome.IOnBackspace {
     /// branch wins and the right button stays shown.
     /// </summary>
     private void MSGHandleUIShowHide() {
-        IWPanelUI obj = this;
-        if (!obj.gameObject.activeSelf)
+        if (!gameObject.activeSelf)
         {
             return;
         }
         if (IWLevelConfig.Singleton.IsFirstLEvel())
         {
-            obj.SetLeftButtonVisiable(false);
-            obj.SetRightButtonVisiable(true);
+            SetLeftButtonVisiable(false);
+            SetRightButtonVisiable(true);
         }
         else
         {
             if (IWLevelConfig.Singleton.IsLastLevel())
             {
-                obj.SetLeftButtonVisiable(true);
-                obj.SetRightButtonVisiable(false);
+                SetLeftButtonVisiable(true);
+                SetRightButtonVisiable(false);
             }
             else
             {
-                obj.SetLeftButtonVisiable(true);
-                obj.SetRightButtonVisiable(true);
+                SetLeftButtonVisiable(true);
+                SetRightButtonVisiable(true);
             }
         }
     }

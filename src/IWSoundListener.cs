@@ -11,8 +11,7 @@ public class IWSoundListener : MonoBehaviour {
             // Awake sets m_single, so the getter returns the new instance.
             if (!m_single)
             {
-                GameObject m = new GameObject(typeof(IWSoundListener).Name, typeof(IWSoundListener));
-                int instanceID = m.GetInstanceID();
+                new GameObject(typeof(IWSoundListener).Name, typeof(IWSoundListener));
             }
             return m_single;
         }
