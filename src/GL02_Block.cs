@@ -93,8 +93,8 @@ public class GL02_Block : GL02_Base
             // The 0.2 second cap ends the flight even if the lerp is still short.
             if (Target.Self.Distance2D(q) < 0.05f||time>=0.2f)//已经到恰当的位置
             {
-                ((Component)target).transform.position = q;
-                ((Component)target).transform.localEulerAngles = p;
+                target.transform.position = q;
+                target.transform.localEulerAngles = p;
 
                 Target.ChangToState(new CCBaseState());
             }
@@ -137,7 +137,7 @@ public class GL02_Block : GL02_Base
         override public void Enter(SCTouchObject target)
         {
             base.Enter(target);
-            destination = ((Component)target).transform.position;
+            destination = target.transform.position;
             cantouch = false;
             m_isNeverTouch = true;
         }

@@ -197,7 +197,7 @@ public class GL05_input : MT_Base  <GL05_input>  {
 		
 		if(Input.GetMouseButtonDown(0))
 		{
-			m_preFrameTouchPosition = (Vector3)(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+			m_preFrameTouchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			mSight.BeginShowBlue();
 			
 			m_tempSrcPostion = mCameraNode.position;
@@ -209,7 +209,7 @@ public class GL05_input : MT_Base  <GL05_input>  {
 		}
 		else if(mSight.CanTouch && Input.GetMouseButton(0)) 
 		{
-			Vector3 p = (Vector3)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			p.z = m_tempSrcPostion.z; 
 			
 			temp = Vector3.MoveTowards(temp,p,Time.deltaTime * m_fllowSpeed);
