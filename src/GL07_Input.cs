@@ -24,8 +24,7 @@ public class GL07_Input : MT_Base
 
 		var mObj = Instantiate(mNumber) as GameObject;
 		mObj.transform.position = transform.position + new Vector3(0.03f, 0.03f, -0.01f);
-		var mosc = mObj.GetComponent<GL07_Number>();
-		mosc.number = n;
+		mObj.GetComponent<GL07_Number>().number = n;
 		Destroy(mObj, 1);
 
 		var mObjL = Instantiate(LightEffect) as GameObject;

@@ -31,7 +31,6 @@ public class	GL07_ViewProcess_RunState : GL07_ViewProcess.GL07_ViewProcess_State
 {
 	public override void Execute (SCTouchObject target)
 	{
-		float d1 = MT_Base<GL07_mgr>.Single.GameData.getProcess();
-		Target.setPointOnProcess(d1);
+		Target.setPointOnProcess(MT_Base<GL07_mgr>.Single.GameData.getProcess());
 	}
 }

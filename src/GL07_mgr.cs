@@ -40,8 +40,7 @@ public class GL07_mgr : MT_Base<GL07_mgr>
 
 	private void GameBeginFight(IWGameEvent T)
 	{
-		var value = new GL07_MGR_CheckScore();
-		MainFSM.ChangeState(value);
+		MainFSM.ChangeState(new GL07_MGR_CheckScore());
 	}
 
 	private	void GameReset(IWGameEvent T)
