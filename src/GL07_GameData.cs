@@ -37,7 +37,7 @@ public class GL07_GameData
 
 	public float	getProcess()
 	{
-		return (PlayerPow - AIPow) * 1.0f / 100;
+		return (PlayerPow - AIPow) * 1.0f / Count;
 	}
 
 	public bool IsWin()
