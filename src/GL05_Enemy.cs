@@ -11,7 +11,7 @@ public class GL05_Enemy : MT_Base {
 	{
 		base.Awake();
 		
-		EventListener.Add(GL05_ID.Init.Id(), (T)=>
+		EventListener.Add(GL05_ID.Init.Id(), (e)=>
 		{
 			MainFSM.ChangeState(new FreeState());
 		});

@@ -88,7 +88,7 @@ public class GL05_Mantis : MT_Base {
 			m_MapOfSprite.Add(item.name, item.sprite);
 		}
 		
-		EventListener.Add(GL05_ID.BeforeGameCOmplete.Id(), T=>HideSelf());
+		EventListener.Add(GL05_ID.BeforeGameCOmplete.Id(), e=>HideSelf());
 	}
 	
 	void BeforeCatching()

@@ -128,8 +128,8 @@ public class GL05_input : MT_Base  <GL05_input>  {
 		
 		mCameraNode = Camera.main.transform;
 		
-		EventListener.Add(GL05_ID.OpenInput.Id(),E=>m_IsTouchUse = true);
-		EventListener.Add(GL05_ID.CloseInput.Id(),E=>{
+		EventListener.Add(GL05_ID.OpenInput.Id(),e=>m_IsTouchUse = true);
+		EventListener.Add(GL05_ID.CloseInput.Id(),e=>{
 			if(m_IsTouchUse)
 			{
 			}

@@ -17,8 +17,8 @@ public class GL07_AI : MT_Base {
 		
 		EventListener.Add(GL07_Help.ToInt(GL07_ID.BeginFlight), GameBeginFight);
 		
-		EventListener.Add(GL07_Help.ToInt(GL07_ID.Lose), T=>MainFSM.ChangeToNothing());
-		EventListener.Add(GL07_Help.ToInt(GL07_ID.Win), T=>MainFSM.ChangeToNothing());
+		EventListener.Add(GL07_Help.ToInt(GL07_ID.Lose), e=>MainFSM.ChangeToNothing());
+		EventListener.Add(GL07_Help.ToInt(GL07_ID.Win), e=>MainFSM.ChangeToNothing());
 	}
 
 	private void GameBeginFight(IWGameEvent T)
