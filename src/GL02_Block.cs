@@ -18,7 +18,7 @@ public class GL02_Block : GL02_Base
     {
         //上层循环开始，话说恢复一下！
         m_Owner = owner;
-        // m_Owner is needed later by Sqrt and by MSGCompleteOne when the piece lands.
+        // m_Owner is needed later by SortDepth and by MSGCompleteOne when the piece lands.
         if (!gameObject.activeSelf)
             gameObject.SetActive(true);
         ChangToState(m_BeginEffect2);
@@ -49,7 +49,7 @@ public class GL02_Block : GL02_Base
     {
         OriginalDepth = z;//原始Z坐标值
     }
-    private void Sqrt()
+    private void SortDepth()
     {
         if (m_Owner)
             m_Owner.SortBlockDepth();
@@ -66,8 +66,8 @@ public class GL02_Block : GL02_Base
     }//基础状态
     protected class BeginEffect2 : CCBaseState
     {
-        private Vector3 p;
-        private Vector3 q;
+        private Vector3 desAngles;
+        private Vector3 destination;
         float time;
         /// <summary>
         /// Strips just outside a 9.6 by 6.4 area, so pieces fly in from the edges.
@@ -78,8 +78,8 @@ public class GL02_Block : GL02_Base
             base.Enter(target);
 
             // The scattered pose becomes the target before the piece jumps to an edge strip.
-            q=Target.Self.thisself.position;
-            p = Target.Self.thisself.localEulerAngles;
+            destination=Target.Self.thisself.position;
+            desAngles = Target.Self.thisself.localEulerAngles;
             time = 0;
             Target.Self.thisself.position = getRandomPosotion();
             Target.Self.thisself.localEulerAngles = new Vector3(0, 0, Random.Range(0, 360));
@@ -87,14 +87,14 @@ public class GL02_Block : GL02_Base
         public override void Execute(SCTouchObject target)
         {
             time += Time.deltaTime;
-            Target.Self.LerpPosition2D(q, Time.deltaTime * 10);
-            Target.Self.thisself.localEulerAngles = Vector3.Lerp(Target.Self.thisself.localEulerAngles, p, Time.deltaTime * 10);
+            Target.Self.LerpPosition2D(destination, Time.deltaTime * 10);
+            Target.Self.thisself.localEulerAngles = Vector3.Lerp(Target.Self.thisself.localEulerAngles, desAngles, Time.deltaTime * 10);
 
             // The 0.2 second cap ends the flight even if the lerp is still short.
-            if (Target.Self.Distance2D(q) < 0.05f||time>=0.2f)//已经到恰当的位置
+            if (Target.Self.Distance2D(destination) < 0.05f||time>=0.2f)//已经到恰当的位置
             {
-                target.transform.position = q;
-                target.transform.localEulerAngles = p;
+                target.transform.position = destination;
+                target.transform.localEulerAngles = desAngles;
 
                 Target.ChangToState(new CCBaseState());
             }
@@ -130,7 +130,7 @@ public class GL02_Block : GL02_Base
         }
         override public void touchOver(Vector3 t)
         {
-            Target.Sqrt();
+            Target.SortDepth();
             t.z = -0.5f;
             destination = t;
         }
@@ -155,12 +155,12 @@ public class GL02_Block : GL02_Base
                 desScale = Vector3.one;
             }
             Target.Self.thisself.localScale = Vector3.Lerp(Target.Self.thisself.localScale, desScale, Time.deltaTime * 8);
-            Vector3 V3 = Target.Self.LerpPosition(destination, Time.deltaTime * 20);
+            Vector3 position = Target.Self.LerpPosition(destination, Time.deltaTime * 20);
             //随着距离的增加而增加阴影距离
-            float z = V3.z < -1 ? (V3.z + 1) / 2 * 0.08f : 0;
+            float offset = position.z < -1 ? (position.z + 1) / 2 * 0.08f : 0;
 
             // At z -3 the offset is (-3+1)/2*0.08 = -0.08; at z -1 or above it is 0.
-            Target.getChildBg().localPosition = new Vector3(z, z, 0.001f);
+            Target.getChildBg().localPosition = new Vector3(offset, offset, 0.001f);
             if (!cantouch)//归位
                 return;
             // The random scatter rotation is cleared only on the first frame after the first
@@ -170,7 +170,7 @@ public class GL02_Block : GL02_Base
                 m_isNeverTouch = false;
                 Target.Self.thisself.localEulerAngles = Vector3.zero;
             }
-            float dist = Vector2.Distance(new Vector2(V3.x, V3.y), Target.OriginalLocalPosition);
+            float dist = Vector2.Distance(new Vector2(position.x, position.y), Target.OriginalLocalPosition);
             
             // Within 1 unit the piece is taken from the finger and sent home at z 0 with the snap
             // sound.

@@ -23,9 +23,9 @@ public class GL02_BlockManager : GL02_Base{
 		
 		foreach(Transform item in modelf)
 		{
-			GameObject obj = item.gameObject;
-			GL02_Block block = obj.AddComponent<GL02_Block>();
-			BoxCollider2D col  = obj.AddComponent<BoxCollider2D>();
+			GameObject piece = item.gameObject;
+			GL02_Block block = piece.AddComponent<GL02_Block>();
+			BoxCollider2D col  = piece.AddComponent<BoxCollider2D>();
 			col.isTrigger = true;
 
 			m_ListChild.Add(block);
