@@ -155,7 +155,7 @@ public class GL05_Mantis : MT_Base {
 		
 	}
 	
-	public void PlayIdle(int dir = 0,float p = float.NegativeInfinity)
+	public void PlayIdle(int dir = 0,float normalizedTime = float.NegativeInfinity)
 	{
 		if(IsPalyIdle(dir))
 		{
@@ -164,15 +164,15 @@ public class GL05_Mantis : MT_Base {
 		
 		if( dir ==  0)
 		{
-			runAnim[A_IDLE].Play(p);
+			runAnim[A_IDLE].Play(normalizedTime);
 		}
 		if( dir == -1)
 		{
-			runAnim[A_LEFT].Play(p);
+			runAnim[A_LEFT].Play(normalizedTime);
 		}
 		if(dir == 1)
 		{
-			runAnim[A_RIGHT].Play(p);
+			runAnim[A_RIGHT].Play(normalizedTime);
 		}
 	}
 	public bool IsPalyIdle(int dir)

@@ -116,7 +116,7 @@ public class GL05_input : MT_Base  <GL05_input>  {
 
 	private Rect m_canMoveRect, m_allMoveRect;
 	
-	private Vector3 temp;
+	private Vector3 m_followPosition;
 	
 	private Transform m_EnemyNode;
 
@@ -205,16 +205,16 @@ public class GL05_input : MT_Base  <GL05_input>  {
 			
 			IsSendInput = true;
 			
-			temp = m_tempSrcPostion;
+			m_followPosition = m_tempSrcPostion;
 		}
 		else if(mSight.CanTouch && Input.GetMouseButton(0)) 
 		{
 			Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			p.z = m_tempSrcPostion.z; 
 			
-			temp = Vector3.MoveTowards(temp,p,Time.deltaTime * m_fllowSpeed);
+			m_followPosition = Vector3.MoveTowards(m_followPosition,p,Time.deltaTime * m_fllowSpeed);
 			
-			m_tempFrameDistance = temp - m_tempSrcPostion;
+			m_tempFrameDistance = m_followPosition - m_tempSrcPostion;
 			
 			Vector3 scrpPos = (m_tempSrcPostion + m_tempFrameDistance);
 			

@@ -35,8 +35,8 @@ public class GL05_mgr : MT_Base <GL05_mgr> {
 	
 	private void EventEatOne(IWGameEvent T)
 	{
-		GameObject obj = T.GetParameter<GameObject>(0);
-		Destroy(obj);
+		GameObject insect = T.GetParameter<GameObject>(0);
+		Destroy(insect);
 	}
 	
 	private void EventEatOneComplete(IWGameEvent T)
@@ -55,12 +55,12 @@ public class GL05_mgr : MT_Base <GL05_mgr> {
 	
 	void PlayEffectOver()
 	{
-		IWGameFullScreenEffect pMonoBeheavior = IWGameFullScreenEffect.Holder(-1,null);
-		Vector3 p = pMonoBeheavior.transform.position;
+		IWGameFullScreenEffect effect = IWGameFullScreenEffect.Holder(-1,null);
+		Vector3 p = effect.transform.position;
 		p.y = Camera.main.transform.position.y + 5.5f;
 		p.x = Camera.main.transform.position.x;
 		
-		pMonoBeheavior.transform.position = p;
+		effect.transform.position = p;
 	}
 	IEnumerator WaitForManScale()
 	{
