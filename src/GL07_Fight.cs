@@ -49,10 +49,10 @@ public class GL07_Fight : MT_Base {
 	
 	public void ShowEffect(float angle)
 	{
-		GameObject obj = Instantiate(mFightEffect)as GameObject;
-		obj.transform.position = transform.position + new Vector3(angle*1.5f,1,-0.01f);
-		obj.transform.localEulerAngles = Vector3.forward * -45 * angle;
-		Destroy(obj, 2);
+		GameObject effect = Instantiate(mFightEffect)as GameObject;
+		effect.transform.position = transform.position + new Vector3(angle*1.5f,1,-0.01f);
+		effect.transform.localEulerAngles = Vector3.forward * -45 * angle;
+		Destroy(effect, 2);
 	}
 	
 	

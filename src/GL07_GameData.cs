@@ -17,9 +17,9 @@ public class GL07_GameData
 		AIPow = 50;
 	}
 
-	public void	Attack(float x1 = 1)
+	public void	Attack(float factor = 1)
 	{
-		int value = (int)(5 * x1);
+		int value = (int)(5 * factor);
 		PlayerPow += value;
 		AIPow -= value;
 		if(PlayerPow > Count)

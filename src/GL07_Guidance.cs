@@ -34,8 +34,8 @@ public class GL07_Guidance : MT_Base
 
 	private void	GameTextLate(IWGameEvent T)
 	{
-		var mGL07TextType = T.GetParameter<GL07TextType>(0);
-		if(mGL07TextType == GL07TextType.Start)
+		var mType = T.GetParameter<GL07TextType>(0);
+		if(mType == GL07TextType.Start)
 		{
 			Active();
 			transform.localPosition = new Vector3(0, 0, -0.5f);

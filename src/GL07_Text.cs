@@ -29,9 +29,9 @@ public class GL07_Text : MT_Base
 		EventListener.Add(GL07_ID.Win.ToInt(), GameWin);
 
 		mDicTextObject = new Dictionary<GL07TextType, Matching>();
-		foreach(var mtemp in mTextObject)
+		foreach(var mMatching in mTextObject)
 		{
-			mDicTextObject.Add(mtemp.type, mtemp);
+			mDicTextObject.Add(mMatching.type, mMatching);
 		}
 	}
 	
@@ -39,8 +39,8 @@ public class GL07_Text : MT_Base
 	{
 		if(T.GetParameterCount() > 0)
 		{
-			var mtempType = T.GetParameter<GL07TextType>(0);
-			HandleText(mtempType);
+			var mType = T.GetParameter<GL07TextType>(0);
+			HandleText(mType);
 		}
 	}
 
