@@ -28,18 +28,18 @@ public class GL05_mgr : MT_Base <GL05_mgr> {
 		
 	}
 	
-	private void EventInitGame(IWGameEvent T)
+	private void EventInitGame(IWGameEvent e)
 	{
 		Broadcast(GL05_ID.OpenInput.Id());
 	}
 	
-	private void EventEatOne(IWGameEvent T)
+	private void EventEatOne(IWGameEvent e)
 	{
-		GameObject insect = T.GetParameter<GameObject>(0);
+		GameObject insect = e.GetParameter<GameObject>(0);
 		Destroy(insect);
 	}
 	
-	private void EventEatOneComplete(IWGameEvent T)
+	private void EventEatOneComplete(IWGameEvent e)
 	{
 		if(!RES)
 		{

@@ -21,7 +21,7 @@ public class GL07_AI : MT_Base {
 		EventListener.Add(GL07_Help.ToInt(GL07_ID.Win), e=>MainFSM.ChangeToNothing());
 	}
 
-	private void GameBeginFight(IWGameEvent T)
+	private void GameBeginFight(IWGameEvent e)
 	{
 		MainFSM.ChangeState(new GL07_AI_AttackState());
 	}

@@ -81,38 +81,38 @@ public class GL07_Fight : MT_Base {
 		runAnim.RunStateAnimAdd(A_RUN2,A_RUN2,1);
 	}
 	
-	private void GameInit(IWGameEvent T)
+	private void GameInit(IWGameEvent e)
 	{
 		runAnim[A_IDLE].Play();
 		MainFSM.ChangeState(new GL07_Fight_DownState());
 	}
 	
-	private void GameBeginFight(IWGameEvent T)
+	private void GameBeginFight(IWGameEvent e)
 	{
 		MainFSM.ChangeState(new GL07_Fight_FightState());
 	}
 	
-	private void GameAttack(IWGameEvent T)
+	private void GameAttack(IWGameEvent e)
 	{
 		IWSound.dajia_gongji();
 		ShowEffect(1);
 		runAnim[A_RUN1].Play();
 	}
-	private void GameAIAttack(IWGameEvent T)
+	private void GameAIAttack(IWGameEvent e)
 	{
 		IWSound.dajia_beida();
 		ShowEffect(-1);
 		runAnim[A_RUN2].Play();
 	}
 
-	private void GameWin(IWGameEvent T)
+	private void GameWin(IWGameEvent e)
 	{
 		runAnim[Win].Play();
 		setPointOnProcess(GL07_mgr.Single.GameData.getProcess());
 		MainFSM.ChangeToNothing();
 	}
 	
-	private void GameLose(IWGameEvent T)
+	private void GameLose(IWGameEvent e)
 	{
 		runAnim[Lose].Play();
 		

@@ -32,9 +32,9 @@ public class GL07_Guidance : MT_Base
 		EventListener.Add(GL07_ID.UITextLate.ToInt(), GameTextLate);
 	}
 
-	private void	GameTextLate(IWGameEvent T)
+	private void	GameTextLate(IWGameEvent e)
 	{
-		var mType = T.GetParameter<GL07TextType>(0);
+		var mType = e.GetParameter<GL07TextType>(0);
 		if(mType == GL07TextType.Start)
 		{
 			Active();

@@ -58,19 +58,19 @@ public class GL07_Input : MT_Base
 		mSourcePosition = transform.position;
 	}
 
-	private void GameOpenInput(IWGameEvent T)
+	private void GameOpenInput(IWGameEvent e)
 	{
 		Self.setPosition2D(new Vector3(3.5f, -1.5f, 0));
 		MainFSM.ChangeState(new GL07_Input_TouchState());
 	}
 
-	private void GameCloseInput(IWGameEvent T)
+	private void GameCloseInput(IWGameEvent e)
 	{
 		Self.setPosition2D(new Vector3(20, 0, 0f));
 		MainFSM.ChangeState(new State());
 	}
 
-	private void	GameReset(IWGameEvent T)
+	private void	GameReset(IWGameEvent e)
 	{
 		transform.position = mSourcePosition;
 	}

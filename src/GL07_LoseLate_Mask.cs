@@ -41,14 +41,14 @@ public class GL07_LoseLate_Mask : MT_Base
 		return views[0].activeSelf;
 	}
 
-	private void GameLoseLate(IWGameEvent T)
+	private void GameLoseLate(IWGameEvent e)
 	{
 		if(IsActive())
 		{
 			return;
 		}
 
-		var mType = T.GetParameter<GL07TextType>(0);
+		var mType = e.GetParameter<GL07TextType>(0);
 		if(mType == GL07TextType.Lose)
 		{
 			Active();

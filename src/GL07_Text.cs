@@ -35,23 +35,23 @@ public class GL07_Text : MT_Base
 		}
 	}
 	
-	private void GameText(IWGameEvent T)
+	private void GameText(IWGameEvent e)
 	{
-		if(T.GetParameterCount() > 0)
+		if(e.GetParameterCount() > 0)
 		{
-			var mType = T.GetParameter<GL07TextType>(0);
+			var mType = e.GetParameter<GL07TextType>(0);
 			HandleText(mType);
 		}
 	}
 
-	private void	GameLose(IWGameEvent T)
+	private void	GameLose(IWGameEvent e)
 	{
 		WaitGoToDoing(0.5f, ()=>{
 			HandleText(GL07TextType.Lose);
 		});
 	}
 
-	private void	GameWin(IWGameEvent T)
+	private void	GameWin(IWGameEvent e)
 	{
 		WaitGoToDoing(0.5f, ()=>{
 			HandleText(GL07TextType.Win);

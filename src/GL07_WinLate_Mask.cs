@@ -51,14 +51,14 @@ public class GL07_WinLate_Mask : MT_Base
 		return views[0].activeSelf;
 	}
 
-	private void GameWin(IWGameEvent T)
+	private void GameWin(IWGameEvent e)
 	{
 		if(IsActive())
 		{
 			return;
 		}
 		
-		var mType = T.GetParameter<GL07TextType>(0);
+		var mType = e.GetParameter<GL07TextType>(0);
 		if(mType == GL07TextType.Win)
 		{
 			

@@ -28,27 +28,27 @@ public class GL07_mgr : MT_Base<GL07_mgr>
 		});
 	}
 
-	private void	GameAttack(IWGameEvent T)
+	private void	GameAttack(IWGameEvent e)
 	{
 		GameData.Attack();
 	}
 
-	private void GameAIAttack(IWGameEvent T)
+	private void GameAIAttack(IWGameEvent e)
 	{
 		GameData.Attack(-1);
 	}
 
-	private void GameBeginFight(IWGameEvent T)
+	private void GameBeginFight(IWGameEvent e)
 	{
 		MainFSM.ChangeState(new GL07_MGR_CheckScore());
 	}
 
-	private	void GameReset(IWGameEvent T)
+	private	void GameReset(IWGameEvent e)
 	{
 		GameData.Reset();
 	}
 
-	private void	GameComplete(IWGameEvent T)
+	private void	GameComplete(IWGameEvent e)
 	{
 		IWSound.dajia_qingzhu();
 		IWGameFullScreenEffect.Holder(-1, null);
