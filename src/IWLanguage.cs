@@ -49,9 +49,9 @@ public class IWLanguage {
 		}
 	}
 
-	private TextAsset getLanguageTextAsset(string L)
+	private TextAsset getLanguageTextAsset(string language)
 	{
-		string path = IWGameManager.GameConfigPath() + L;
+		string path = IWGameManager.GameConfigPath() + language;
 		TextAsset m = Resources.Load(path,typeof(TextAsset)) as TextAsset;
 		if (Debug.isDebugBuild)
 		{

@@ -49,7 +49,7 @@ public class IWNguiMgr : Singleton<IWNguiMgr> {
 		base.OnDestroyScript();
 	}
 
-	void OnLevelWasLoaded(int L)
+	void OnLevelWasLoaded(int level)
 	{
 		string levelname = Application.loadedLevelName;
 		if ( levelname == "Home")
