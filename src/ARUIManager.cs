@@ -293,8 +293,7 @@ public class ARUIManager : MonoBehaviour
         if (!misShow)
         {
             misPreFocus = false;
-			int count = mfocusImages.Count;
-			if (count > 0)
+			if (mfocusImages.Count > 0)
 			{
 				// Remembers whether the overlay was visible (alpha above 0.01) so it is brought
 				// back only in that case.

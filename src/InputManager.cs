@@ -166,8 +166,7 @@ public class InputManager : MonoBehaviour
     /// <returns></returns>
     static public bool IsFirstTouchDown()
     {
-        bool touch = IsIndexTouchDown(0);
-        if (touch)
+        if (IsIndexTouchDown(0))
         {
             return true;
         }
@@ -179,8 +178,7 @@ public class InputManager : MonoBehaviour
     /// <returns></returns>
     static public bool IsFirstTouchMove()
     {
-        bool touch = IsIndexTouchMove(0);
-        if (touch)
+        if (IsIndexTouchMove(0))
         {
             return true;
         }
@@ -192,8 +190,7 @@ public class InputManager : MonoBehaviour
     /// <returns></returns>
     static public bool IsFirstTouchUp()
     {
-        bool touch = IsIndexTouchUp(0);
-        if (touch)
+        if (IsIndexTouchUp(0))
         {
             return true;
         }
