@@ -40,7 +40,7 @@ public class AsyncLoadClass
         {
             yield return 0;
         }
-        e((resourceRequest.asset as GameObject));
+        e(resourceRequest.asset as GameObject);
         mloadAsyncModeIEnumerator = null;
         needLoadModel.Remove(currentLoad);
         mdicHasLoadModelName.Add(currentLoad.ModelName, true);

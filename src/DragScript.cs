@@ -48,7 +48,7 @@ public class DragScript : MonoBehaviour
         }
 
         InputInfo inputInfo = InputManager.TouchInfo;
-        return box2d.OverlapPoint(inputInfo.touchPosition); ;
+        return box2d.OverlapPoint(inputInfo.touchPosition);
     }
 
     void SetPosition2D(Vector3 p)
