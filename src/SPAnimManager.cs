@@ -7,9 +7,9 @@ public class SPAnimManager : MonoBehaviour
     private Dictionary<string, SPAnimState> mrunningAnimState = new Dictionary<string, SPAnimState>();
     private Animation manimation;
 
-    public static SPAnimManager Create(GameObject m)
+    public static SPAnimManager Create(GameObject go)
     {
-        SPAnimManager spa = m.AddComponent<SPAnimManager>();
+        SPAnimManager spa = go.AddComponent<SPAnimManager>();
         spa.InitScript();
         return spa;
     }

@@ -65,9 +65,9 @@ namespace EasyAR
             GameManager.OnEffectWhenAnimalShow(transform.position);
         }
 
-        void InitModel(GameObject e)
+        void InitModel(GameObject model)
         {
-            var gameModelTransform = Instantiate(e).transform;
+            var gameModelTransform = Instantiate(model).transform;
             gameModelTransform.parent = transform;
             gameModelTransform.localPosition = new Vector3(0, -0.5f, 0);
             gameModelTransform.name = TargetName;
