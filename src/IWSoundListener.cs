@@ -54,17 +54,17 @@ public class IWSoundListener : MonoBehaviour {
     {
         m_single = this;
         // Makes sure exactly this object has an AudioListener, adding one when absent.
-        m_AudioListener = base.GetComponent<AudioListener>();
+        m_AudioListener = GetComponent<AudioListener>();
         if (!m_AudioListener)
         {
-            m_AudioListener = base.gameObject.AddComponent<AudioListener>();
+            m_AudioListener = gameObject.AddComponent<AudioListener>();
         }
     }
 
     void Start()
     {
         // Kept across scene loads so the pause handling survives them.
-        DontDestroyOnLoad(base.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
     void OnEnable()
