@@ -6,8 +6,8 @@ using UnityEngine;
 public class GUIControls
 {
     /// <summary>
-    /// A colour picker under its title: the colour circle, and a bar for each of red, green and
-    /// blue. Returns the colour as the bars set it.
+    /// A colour picker under its title: a bar for each of red, green and blue. Returns the colour
+    /// as the bars set it.
     /// </summary>
     public static Color RGBCircle(Color c, string title, Texture2D circle)
     {

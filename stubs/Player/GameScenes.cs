@@ -95,7 +95,7 @@ public static partial class Scenes
 
 public static partial class Scenes
 {
-    /// <summary>The insects of GL05, under res, and where they start.</summary>
+    /// <summary>The insects of GL05, under res.</summary>
     public static readonly string[] GL05Insects = { "GL07_Bee", "GL05_Butterfly", "GL05_Dragonfly" };
 
     static void GL05()
